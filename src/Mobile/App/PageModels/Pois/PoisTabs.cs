@@ -1,0 +1,11 @@
+namespace GalroVex.Mobile.App.PageModels.Pois
+{
+    /// <summary>
+    /// The two tabs of the points-of-interest page.
+    /// </summary>
+    public enum PoisTabs
+    {
+        MapView,
+        ListView
+    }
+}

@@ -1,0 +1,44 @@
+using GalroVex.Mobile.App.Helpers;
+using GalroVex.Mobile.App.Views.CustomViews;
+
+namespace GalroVex.Mobile.App.Pages.Settings;
+
+/// <summary>
+/// Settings rows size themselves (HasUnevenRows) and have no separators; the grid wrapper makes
+/// room for the app survey.
+/// </summary>
+public class SettingsPage : TemplatedBasePage
+{
+    public SettingsPage()
+    {
+        var list = new FixedListView()
+        {
+            BackgroundColor = Colors.BackgroundDark,
+            ItemTemplate = new ListDataTemplateSelector(),
+            HasUnevenRows = true,
+            SeparatorVisibility = SeparatorVisibility.None
+        };
+
+        list.SetBinding(ItemsView.ItemsSourceProperty,
+               nameof(ListViewBasePageModel.ListItems));
+
+        list.SetBinding(ItemTapped.CommandProperty,
+               nameof(ListViewBasePageModel.ItemTappedCommand));
+
+        // Resetting SelectedItem raises ItemSelected again with null, and the early return ends
+        // that second call.
+        list.ItemSelected += (sender, e) =>
+        {
+            if (e.SelectedItem == null)
+                return;
+            ((FixedListView)sender).SelectedItem = null;
+        };
+
+        var gridMain = new Grid();
+        gridMain.Add(list);
+
+        GetAppSurvey(gridMain);
+
+        Content = gridMain;
+    }
+}

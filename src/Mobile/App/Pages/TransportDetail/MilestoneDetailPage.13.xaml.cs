@@ -1,0 +1,5 @@
+namespace GalroVex.Mobile.App.Pages.TransportDetail;
+
+public partial class MilestoneDetailPage : TemplatedBasePage
+{
+}

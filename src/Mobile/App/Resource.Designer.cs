@@ -1,0 +1,4 @@
+namespace GalroVex.Mobile.App
+{
+    public class Resource : global::_Microsoft.Android.Resource.Designer.ResourceConstant { }
+}

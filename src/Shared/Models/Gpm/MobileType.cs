@@ -1,0 +1,11 @@
+namespace GalroVex.Shared.Models.Gpm;
+
+/// <summary>
+/// Types of mobile number.
+/// </summary>
+public enum MobileType
+{
+    Geschaeftlich,
+    Private,
+    Sonstige,
+}

@@ -1,0 +1,14 @@
+namespace GalroVex.Shared.Models.Loads
+{
+    /// <summary>
+    /// Life cycle of a document.
+    /// </summary>
+    public enum DocumentStatus
+    {
+        Undefined,
+        Open,
+        New,
+        Rejected,
+        Archived
+    }
+}

@@ -1,0 +1,5 @@
+using System.Web;
+
+namespace GalroVex.Shared.Models.Search
+{
+}

@@ -1,0 +1,7 @@
+namespace GalroVex.Shared.Models.Seltarel
+{
+    public class SeltarelOptionalDocumentsResponse
+    {
+        public string Description { get; set; }
+    }
+}
