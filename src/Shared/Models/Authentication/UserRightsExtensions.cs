@@ -13,9 +13,9 @@ namespace GalroVex.Shared.Models.Authentication
         /// <returns></returns>
         public static bool HasPermissions(this UserRights rights, UserRights permissions)
         {
-            // Undefined always fails the check. HasFlag needs every bit of permissions, so several
+            // No rights (0) always fails the check. HasFlag needs every bit of permissions, so several
             // rights passed together must all be held.
-            return rights != UserRights.Undefined && rights.HasFlag(permissions);
+            return rights != UserRights.CONNECT && rights.HasFlag(permissions);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace GalroVex.Shared.Models.Loads
     /// </summary>
     public class LoadDetailsInfo
     {
-        public Contact Contact { get; set; }
+        public Contact.Contact Contact { get; set; }
         public string TruckLicensePlate { get; set; }
         public string TrailerLicensePlate { get; set; }
         public LoadingPoint[] LoadingPoints { get; set; }

@@ -8,7 +8,7 @@ namespace GalroVex.Shared.Models.Qsv
     /// </summary>
     public class QualityReportMessage
     {
-        public Contact Contact { get; set; }
+        public Contact.Contact Contact { get; set; }
         public string PositionNumber { get; set; }
         public string PartnerNumber { get; set; }
         public string TruckLicensePlate { get; set; }
