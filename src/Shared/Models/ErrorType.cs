@@ -13,6 +13,7 @@ namespace GalroVex.Shared.Models
         ZipOrCity,
         ApplyForLoad,
         UserRights,
-        Keycloak
+        Keycloak,
+        ImageIsNull
     }
 }
