@@ -10,7 +10,6 @@ using GalroVex.Mobile.App.Models;
 using GalroVex.Mobile.App.Navigation;
 using GalroVex.Mobile.App.PageModels;
 using GalroVex.Mobile.App.PageModels.Login;
-using GalroVex.Mobile.App.Platforms.Android;
 using GalroVex.Mobile.App.Services;
 using GalroVex.Mobile.App.Views.CustomViews;
 using GalroVex.Shared.Models.Videos;
@@ -340,9 +339,9 @@ namespace GalroVex.Mobile.App
                 }
             };
 
-            // Assigning a new dictionary replaces any resources declared in App.xaml; these
-            // implicit styles then apply app-wide by target type.
-            Resources = new ResourceDictionary
+            // Merged into the resources declared in App.xaml, which stay; these implicit styles
+            // then apply app-wide by target type.
+            Resources.MergedDictionaries.Add(new ResourceDictionary
             {
                 style1,
                 style2,
@@ -352,7 +351,7 @@ namespace GalroVex.Mobile.App
                 style5,
                 style10
 
-            };
+            });
         }
 
         private static async Task SynchronizeData()

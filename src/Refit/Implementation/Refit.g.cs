@@ -20,7 +20,36 @@ namespace Refit.Implementation {
     {
         [System.Runtime.CompilerServices.ModuleInitializer]
         [System.Diagnostics.CodeAnalysis.DynamicDependency(System.Diagnostics.CodeAnalysis.DynamicallyAccessedMemberTypes.All, typeof(global::Refit.Implementation.Generated))]
-        public static void Initialize() { }
+        public static void Initialize()
+        {
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IAppStoreRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIAppStoreRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IAuthenticationRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIAuthenticationRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IContactsRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIContactsRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ICountriesRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesICountriesRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ICustomerOrderRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesICustomerOrderRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IFeedbackRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIFeedbackRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IPelraraFleetRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIPelraraFleetRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IGpmRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIGpmRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IGpsPushRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIGpsPushRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IHelpSupportRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIHelpSupportRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IRalraliaPoisRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIRalraliaPoisRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ILanguageRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesILanguageRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ILasiAdminRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesILasiAdminRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ILoadingTimesRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesILoadingTimesRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ILoadsOverviewRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesILoadsOverviewRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ILoadTermsRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesILoadTermsRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IMaintenanceRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIMaintenanceRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ITermsOfUseRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesITermsOfUseRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ITrailerdokumenteRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesITrailerdokumenteRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ISeltarelRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesISeltarelRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ITransportPlanRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesITransportPlanRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ITransportsOverviewRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesITransportsOverviewRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.ITruckingOverviewRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesITruckingOverviewRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IUserRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIUserRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IZalnorioTbsRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIZalnorioTbsRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IZalnorioTrsRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIZalnorioTrsRemote(client, requestBuilder));
+            global::Refit.RestService.RegisterGeneratedFactory<global::GalroVex.Mobile.App.Interfaces.RemoteServices.IVideosRemote>((client, requestBuilder) => new ZalbeTroAppInterfacesRemoteServicesIVideosRemote(client, requestBuilder));
+        }
 
         #nullable disable
 

@@ -5,7 +5,7 @@ using Plugin.Firebase.Analytics;
 
 namespace GalroVex.Mobile.App.DataAccess;
 
-public class FirebaseAnalytics : IFirebaseAnalytics
+public class FirebaseAnalytics : Interfaces.DataAccess.IFirebaseAnalytics
 {
     public async Task<string> GetAppInstanceIdAsync()
     {

@@ -6,7 +6,6 @@ using System.Reactive.Threading.Tasks;
 using System.Threading.Tasks;
 using Akavache;
 using CommunityToolkit.Mvvm.Messaging;
-using GalroVex.Mobile.App.Events;
 using GalroVex.Mobile.App.Helpers;
 using GalroVex.Mobile.App.Interfaces;
 using GalroVex.Mobile.App.Interfaces.DataAccess;
@@ -70,22 +69,22 @@ public partial class SettingsRepository : ISettingsRepository
 
     public async Task SetLastDateWhenInteretConnectionConnected(DateTime dateTime)
     {
-        await BlobCache.UserAccount.InsertObject(LastTimeWhenInternetConnectionConnectedKey, dateTime);
+        await BlobCache.UserAccount.InsertObject(LastDateWhenInteretConnectionConnectedKey, dateTime);
     }
 
     public async Task<DateTime?> GetLastDateWhenInteretConnectionConnected()
     {
-        return await BlobCache.UserAccount.GetOrCreateObject<DateTime?>(LastTimeWhenInternetConnectionConnectedKey, () => null);
+        return await BlobCache.UserAccount.GetOrCreateObject<DateTime?>(LastDateWhenInteretConnectionConnectedKey, () => null);
     }
     
     public async Task SetLastDateWhenInteretConnectionDisconnected(DateTime dateTime)
     {
-        await BlobCache.UserAccount.InsertObject(LastTimeWhenInternetConnectionDisconnectedKey, dateTime);
+        await BlobCache.UserAccount.InsertObject(LastDateWhenInteretConnectionDisconnectedKey, dateTime);
     }
 
     public async Task<DateTime?> GetLastDateWhenInteretConnectionDisconnected()
     {
-        return await BlobCache.UserAccount.GetOrCreateObject<DateTime?>(LastTimeWhenInternetConnectionDisconnectedKey, () => null);
+        return await BlobCache.UserAccount.GetOrCreateObject<DateTime?>(LastDateWhenInteretConnectionDisconnectedKey, () => null);
     }
 
 

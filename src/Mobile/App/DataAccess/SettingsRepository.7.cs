@@ -1,7 +1,6 @@
 using Akavache;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
-using GalroVex.Mobile.App.Extensions;
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 
 namespace GalroVex.Mobile.App.DataAccess;

@@ -7,7 +7,6 @@ using GalroVex.Mobile.App.Interfaces.DataAccess;
 using GalroVex.Shared.Models.Data;
 using GalroVex.Shared.Models.Gps;
 using GalroVex.Shared.Models.Maintenance;
-using static GalroVex.Mobile.App.Constants.Settings;
 
 namespace GalroVex.Mobile.App.DataAccess
 {

@@ -1,4 +1,5 @@
 using System.Text.Json;
+using GalroVex.Mobile.App.Converters;
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 using Akavache;
 using GalroVex.Shared.Models.Maintenance;

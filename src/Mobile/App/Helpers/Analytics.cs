@@ -525,12 +525,12 @@ public class Analytics
         App.Firebase.LogEvent(EventScreenView, parameters);
     }
 
-    public static void LogFirebaseEventWGSActionContact(string contactType, string format)
+    public static void LogFirebaseEventWGSActionContact(string channel, string action)
     {
         var parameters = new[]
         {
-            new Parameter(ParameterWGSAppliance, contactType),
-            new Parameter(ParameterWGSFormat, format)
+            new Parameter(ParameterWGSAppliance, channel),
+            new Parameter(ParameterWGSFormat, action)
         };
         App.Firebase.LogEvent(EventWGSActionContact, parameters);
     }

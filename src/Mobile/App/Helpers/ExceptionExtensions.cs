@@ -26,5 +26,10 @@ namespace GalroVex.Mobile.App.Helpers
             }; recurse(ex);
             return rVal;
         }
+
+        /// <summary>
+        /// Every exception in the tree, including ex itself.
+        /// </summary>
+        public static IEnumerable<Exception> InnerExceptions(this Exception ex) => ex.InnerExceptions<Exception>();
     }
 }

@@ -4,7 +4,6 @@ using GalroVex.Mobile.App.DataAccess;
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 using GalroVex.Mobile.App.Interfaces.Services;
 using GalroVex.Mobile.App.PageModels;
-using GalroVex.Mobile.App.PageModels.Common;
 using GalroVex.Mobile.App.PageModels.Login;
 using GalroVex.Mobile.App.PageModels.PrivacyPolicy;
 using GalroVex.Mobile.App.PageModels.Settings;
@@ -38,7 +37,7 @@ namespace GalroVex.Mobile.App.Helpers
         {
             try
             {
-                if (App.HashLinkType == EHashLinkType.Transport)
+                if (App.HashLinkType == DeepLinkType.Transport)
                 {
                     var guestLeistung = await _transportsOverviewService.GetGuestLeistung();
                     var serviceId = guestLeistung.LeistungsId;

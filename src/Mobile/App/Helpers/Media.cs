@@ -1,5 +1,5 @@
 using Acr.UserDialogs;
-using GalroVex.Mobile.App.Constants;
+using static GalroVex.Mobile.App.Helpers.Constants;
 using GalroVex.Mobile.App.DataAccess;
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 using GalroVex.Mobile.App.Interfaces.PlatformsServices;

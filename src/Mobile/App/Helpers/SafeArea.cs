@@ -10,7 +10,7 @@ namespace GalroVex.Mobile.App.Helpers;
 /// </summary>
 public static class SafeArea
 {
-    public static void SetUseSafeArea(Page page)
+    public static void SetUseSafeArea(this Page page)
     {
         // Keeps page content out from under the notch and home indicator.
         IosPage.SetUseSafeArea(page.On<iOS>(), true);

@@ -11,6 +11,7 @@ namespace GalroVex.Mobile.App.Helpers
         Success,
         BonusProgramNote,
         BonusprogramError,
-        Note
+        Note,
+        None
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using GalroVex.Mobile.App.Functions.Geofencing.Models;
 using GalroVex.Shared.Models.Seltarel;
 using GalroVex.Shared.Models.Transports;
 

@@ -5,11 +5,9 @@ using System.Threading.Tasks;
 using Akavache;
 using CommunityToolkit.Mvvm.Messaging;
 using GalroVex.Mobile.App.DataAccess;
-using GalroVex.Mobile.App.DataAccess.Rest;
 using GalroVex.Mobile.App.Helpers.Messages;
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 using GalroVex.Mobile.App.Interfaces.Services;
-using GalroVex.Mobile.App.PageModels.Base;
 using GalroVex.Mobile.App.PageModels.DocumentUpload;
 using GalroVex.Mobile.App.PageModels.Gpm;
 using GalroVex.Mobile.App.Services;
@@ -89,7 +87,7 @@ public static class Upload
 
             // Types with no branch here are fetched again on the next pass; the loop continues
             // only while items remain or a failure stops it.
-            if (nextDocumentForUpload.DocumentUploadType == DocumentUploadType.Gpm)
+            if (nextDocumentForUpload.DocumentUploadType == DocumentUploadType.IDdocuments)
             {
                 await UploadDataGpmDocuments(nextDocumentForUpload);
             }            

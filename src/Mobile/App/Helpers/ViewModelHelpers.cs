@@ -1,6 +1,5 @@
 using System;
 using Akavache;
-using GalroVex.Mobile.App.Models.Media;
 using GalroVex.Mobile.App.ViewModels;
 using GalroVex.Mobile.App.PageModels.Transports;
 using NodaTime;

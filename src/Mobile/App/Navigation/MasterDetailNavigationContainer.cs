@@ -141,7 +141,7 @@ namespace GalroVex.Mobile.App.Navigation
             if (oldW != width)
             {
                 // Landscape <-> Portrait
-                OnOrientationChanged?.Invoke(this, new PageOrientationEventArgs(width < height ? PageOrientation.Portrait : PageOrientation.Landscape));
+                OnOrientationChanged?.Invoke(this, new PageOrientationEventArgs(width < height ? PageOrientation.Vertical : PageOrientation.Horizontal));
             }
         }
 

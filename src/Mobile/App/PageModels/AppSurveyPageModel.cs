@@ -2,7 +2,7 @@ using System.Windows.Input;
 using GalroVex.Mobile.App.Helpers;
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 
-namespace GalroVex.Mobile.App.PageModels
+namespace GalroVex.Mobile.App.PageModels.Transports
 {
     /// <summary>
     /// Shows the survey held in App.AppSurveyResponse and lets the driver close it or decline it

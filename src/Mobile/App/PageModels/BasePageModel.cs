@@ -1264,10 +1264,10 @@ namespace GalroVex.Mobile.App.PageModels
 
         /// <summary>
         /// The first and last moves are fixed, and the loop runs repeat-2 times. For example,
-        /// repeat 4 gives 5, -10, 10, -10, 10, 0: six steps of 50 ms, 300 ms in total. A repeat of
-        /// 2 or less gives only the nudge to 5 and back.
+        /// repeat 4 (the default) gives 5, -10, 10, -10, 10, 0: six steps of 50 ms, 300 ms in total.
+        /// A repeat of 2 or less gives only the nudge to 5 and back.
         /// </summary>
-        public async Task Shake(View dots, int repeat)
+        public async Task Shake(View dots, int repeat = 4)
         {
             uint duration = 50;
 

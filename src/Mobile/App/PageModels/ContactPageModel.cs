@@ -1,7 +1,8 @@
 using System.Windows.Input;
 using GalroVex.Shared.Models.Transports;
+using GalroVex.Mobile.App.Helpers;
 
-namespace GalroVex.Mobile.App.PageModels
+namespace GalroVex.Mobile.App.PageModels.Transports
 {
     /// <summary>
     /// Shows one contact person and offers to call the landline or mobile number or to write an

@@ -36,10 +36,10 @@ typeof(Command), typeof(Command), default(Command), BindingMode.OneWay);
     public TemplatedBasePage()
     {
         ControlTemplate = new ControlTemplate(typeof(SupportViewTemplate));
-        SetBinding(ImpersonateProperty, "Impersonate");
-        SetBinding(ImpersonateTappedCommandProperty, "ImpersonateTappedCommand");
-        SetBinding(TopHorizontalLineVisibleProperty, "TopHorizontalLineVisible");
-        SetBinding(TitleProperty, "Title");
+        this.SetBinding(ImpersonateProperty, "Impersonate");
+        this.SetBinding(ImpersonateTappedCommandProperty, "ImpersonateTappedCommand");
+        this.SetBinding(TopHorizontalLineVisibleProperty, "TopHorizontalLineVisible");
+        this.SetBinding(TitleProperty, "Title");
 
         // The 255 top margin pushes the tab down the right edge. The grid is created even for
         // popup pages so OnAppearing can always set its visibility.

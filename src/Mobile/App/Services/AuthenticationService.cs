@@ -2,6 +2,7 @@ using Refit;
 using System.Threading.Tasks;
 using GalroVex.Mobile.App.Models;
 using GalroVex.Shared.Transports.Guest;
+using GalroVex.Shared.Models;
 using GalroVex.Shared.Models.Authentication;
 using GalroVex.Shared.Models.Transports;
 using static GalroVex.Mobile.App.App;

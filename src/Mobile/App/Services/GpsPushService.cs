@@ -3,7 +3,6 @@ using GalroVex.Mobile.App.Helpers;
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 using GalroVex.Mobile.App.Interfaces.RemoteServices;
 using GalroVex.Mobile.App.Interfaces.Services;
-using GalroVex.Mobile.App.Models.NetworkResponse;
 using GalroVex.Shared.Models;
 using Refit;
 using System.Threading.Tasks;

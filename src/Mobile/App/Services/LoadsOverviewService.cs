@@ -63,6 +63,6 @@ public class LoadsOverviewService : ILoadsOverviewService
     /// value.
     /// </summary>
     public async Task InvalidateLoadsMemory() {
-        await _settingsRepository.SetPartner(null);
+        await _settingsRepository.SetPartner(null, null);
     }
 }

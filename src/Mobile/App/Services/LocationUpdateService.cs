@@ -145,7 +145,7 @@ public class LocationUpdateService : ILocationUpdateService
         long? partnerNumber = null;
         if (App.IsGuestLoginSession)
         {
-            if (App.HashLinkType == Constants.GuestLoginType.TransportDetails)
+            if (App.HashLinkType == DeepLinkType.Transport)
                 partnerNumber = 0;
         }
         else

@@ -231,7 +231,7 @@ public class SeltarelService : ISeltarelService
         bool tempStandaloneCheck = !string.IsNullOrEmpty(seltarelRequest.TrailerLicensePlate) && string.IsNullOrEmpty(seltarelRequest.LeistungId) && string.IsNullOrEmpty(seltarelRequest.PositionNumber);
         string json = JsonConvert.SerializeObject(seltarelRequest);
 
-        await Upload.InsertIntoDocumentsQueue(tempStandaloneCheck ? DocumentUploadType.TransportsTrailerCheckStandalone : DocumentUploadType.TransportsTrailerCheckLeistung, json, leistungId, transportFullInfo);
+        await Upload.InsertIntoDocumentsQueue(tempStandaloneCheck ? DocumentUploadType.TransportsTrailerCheckVoluntary : DocumentUploadType.TransportsTrailerCheck, json, leistungId, transportFullInfo);
 
         await Upload.UploadInBackground();
     }

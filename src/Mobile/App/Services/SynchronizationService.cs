@@ -1,7 +1,5 @@
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 using GalroVex.Mobile.App.Interfaces.Services;
-using GalroVex.Mobile.App.Services.Repositories;
-using GalroVex.Shared.Models.Auth;
 using Microsoft.Extensions.DependencyInjection;
 using NativeMedia;
 

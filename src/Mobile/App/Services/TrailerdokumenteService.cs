@@ -1,7 +1,6 @@
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 using GalroVex.Mobile.App.Interfaces.RemoteServices;
 using GalroVex.Mobile.App.Interfaces.Services;
-using GalroVex.Mobile.App.ObjectModel;
 using GalroVex.Shared.Models.Transports;
 using Refit;
 

@@ -3,7 +3,7 @@ using GalroVex.Mobile.App.Helpers;
 namespace GalroVex.Mobile.App.Views
 {
 	/// <summary>
-	/// Reads everything from its BindingContext, expected to expose the BaseViewModel
+	/// Reads everything from its BindingContext, expected to expose the BasePageModel
 	/// TopNotification* properties; the view itself holds no state.
 	/// </summary>
 	public class TopNotificationView : ContentView
@@ -14,16 +14,16 @@ namespace GalroVex.Mobile.App.Views
 			var leftBar = new BoxView { WidthRequest = 4 };
 			// The bar's column is fixed at 4 units, so hiding the bar leaves an empty 4-unit gap
 			// rather than widening the text.
-			leftBar.SetBinding(BoxView.BackgroundColorProperty, nameof(BaseViewModel.TopNotificationVerticalBarColor));
-			leftBar.SetBinding(BoxView.IsVisibleProperty, nameof(BaseViewModel.TopNotificationVerticalBarVisible));
+			leftBar.SetBinding(BoxView.BackgroundColorProperty, nameof(PageModels.BasePageModel.TopNotificationVerticalBarColor));
+			leftBar.SetBinding(BoxView.IsVisibleProperty, nameof(PageModels.BasePageModel.TopNotificationVerticalBarVisible));
 
 			var notificationTitle = new Label() { FontAttributes = FontAttributes.Bold };
-			notificationTitle.SetBinding(Label.TextProperty, nameof(BaseViewModel.TopNotificationTitle));
-			notificationTitle.SetBinding(Label.TextColorProperty, nameof(BaseViewModel.TopNotificationTitleColor));
-			notificationTitle.SetBinding(Label.IsVisibleProperty, nameof(BaseViewModel.TopNotificationTitleVisibility));
+			notificationTitle.SetBinding(Label.TextProperty, nameof(PageModels.BasePageModel.TopNotificationTitle));
+			notificationTitle.SetBinding(Label.TextColorProperty, nameof(PageModels.BasePageModel.TopNotificationTitleColor));
+			notificationTitle.SetBinding(Label.IsVisibleProperty, nameof(PageModels.BasePageModel.TopNotificationTitleVisibility));
 
 			var notificationDescription = new Label();
-			notificationDescription.SetBinding(Label.TextProperty, nameof(BaseViewModel.TopNotificationDescription));
+			notificationDescription.SetBinding(Label.TextProperty, nameof(PageModels.BasePageModel.TopNotificationDescription));
 
 			var notificationLayout = new Grid { Margin = new Thickness(10, 15) };
 			notificationLayout.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
@@ -54,7 +54,7 @@ namespace GalroVex.Mobile.App.Views
 			// Binds the container's background via the BoxView property; this works because
 			// BackgroundColorProperty is shared from VisualElement.
 			container.SetBinding(BoxView.BackgroundColorProperty,
-				nameof(BaseViewModel.TopNotificationBackgroundColor));
+				nameof(PageModels.BasePageModel.TopNotificationBackgroundColor));
 
 			var bottomLine = new BoxView { BackgroundColor = Colors.Divider, HeightRequest = 1 };
 
@@ -65,7 +65,7 @@ namespace GalroVex.Mobile.App.Views
 			};
 
 			// Visibility of the whole banner, including the divider line, follows TopNotification.
-			SetBinding(VisualElement.IsVisibleProperty, nameof(BaseViewModel.TopNotification));
+			this.SetBinding(VisualElement.IsVisibleProperty, nameof(PageModels.BasePageModel.TopNotification));
 		}
 
 	}

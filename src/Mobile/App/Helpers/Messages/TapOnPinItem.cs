@@ -1,6 +1,5 @@
 using CommunityToolkit.Mvvm.Messaging;
 using CommunityToolkit.Mvvm.Messaging.Messages;
-using GalroVex.Mobile.App.Models.Media;
 using GalroVex.Mobile.App.ViewModels;
 
 namespace GalroVex.Mobile.App.Helpers.Messages;

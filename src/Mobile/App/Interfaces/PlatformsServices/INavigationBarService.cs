@@ -1,7 +1,6 @@
 namespace GalroVex.Mobile.App.Interfaces.PlatformsServices;
 
 using Microsoft.Maui.Graphics;
-using Color = Microsoft.Maui.Graphics.Color;
 
 public interface INavigationBarService
 {

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Input;
 using GalroVex.Mobile.App.Helpers;
 using GalroVex.Mobile.App.Services;
-using GalroVex.Shared.Helpers;
 using GalroVex.Shared.Models.Zalnorio;
-using GalroVex.Shared.Services.Interfaces;
 using Microsoft.Maui.Controls.Shapes;
 
 namespace GalroVex.Mobile.App.PageModels.BonusProgram

@@ -254,7 +254,7 @@ namespace GalroVex.Mobile.App.PageModels.ContactPerson
                         App.Firebase.LogEvent(
                             "MELVINEX_click_infomessage",
                             new Parameter("MELVINEX_add_contact", "ok"));
-                        Analytics.LogFirebaseEventMELVINEXAddContact(
+                        Analytics.LogFirebaseEventWGSAddContact(
                             relationInfoGa.CountryFrom, relationInfoGa.ZipCodeFrom,
                             relationInfoGa.CountryTo, relationInfoGa.ZipCodeTo);
                     }),
@@ -283,7 +283,7 @@ namespace GalroVex.Mobile.App.PageModels.ContactPerson
                         App.Firebase.LogEvent(
                             "MELVINEX_click_infomessage",
                             new Parameter("MELVINEX_delete_contact", "ok"));
-                        Analytics.LogFirebaseEventMELVINEXDeleteContact(
+                        Analytics.LogFirebaseEventWGSDeleteContact(
                             relationInfoGa.CountryFrom, relationInfoGa.ZipCodeFrom,
                             relationInfoGa.CountryTo, relationInfoGa.ZipCodeTo);
                     }),

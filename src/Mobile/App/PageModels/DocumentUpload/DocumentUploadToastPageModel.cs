@@ -134,7 +134,7 @@ namespace GalroVex.Mobile.App.PageModels.DocumentUpload
 
             switch (_documentUpload.DocumentUploadType)
             {
-                case DocumentUploadType.IdentityDocuments:
+                case DocumentUploadType.IDdocuments:
                     BodyLabelText = TranslationsService.Translate("ausweisdokumente") ?? "";
                     break;
 
@@ -163,7 +163,7 @@ namespace GalroVex.Mobile.App.PageModels.DocumentUpload
                         // the trailer plate instead of the position number.
                         if (string.IsNullOrEmpty(seltarelTrailerCheckDataRequest.LeistungId))
                         {
-                            Analytics.LogFirebaseEventMELVINEXTrailerDamageSent(
+                            Analytics.LogFirebaseEventWGSTrailerDamageSent(
                                 seltarelTrailerCheckDataRequest.SeltarelTrailerCheckResult.DamageReport.ContinueTransport,
                                 seltarelTrailerCheckDataRequest.TrailerLicensePlate);
                         }
@@ -277,7 +277,7 @@ namespace GalroVex.Mobile.App.PageModels.DocumentUpload
 
                 // Guest sessions and these upload types earn no points. The voluntary trailer
                 // check also falls through every branch below and earns none.
-                if (App.IsGuestLoginSession || _documentUpload.DocumentUploadType is DocumentUploadType.IdentityDocuments or
+                if (App.IsGuestLoginSession || _documentUpload.DocumentUploadType is DocumentUploadType.IDdocuments or
                     DocumentUploadType.TransportsWasch or DocumentUploadType.TransportsOptional)
                 {
                     return;

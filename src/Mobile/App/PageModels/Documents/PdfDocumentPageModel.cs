@@ -67,12 +67,14 @@ namespace GalroVex.Mobile.App.PageModels.Documents
 
             // Adds to the global WebView mapper, so the file access settings reach every WebView
             // created afterwards, and each call to Init appends the mapping again.
+#if ANDROID
             WebViewHandler.Mapper.AppendToMapping("pdfviewer", (handler, View) =>
             {
                 handler.PlatformView.Settings.AllowFileAccess = true;
                 handler.PlatformView.Settings.AllowFileAccessFromFileURLs = true;
                 handler.PlatformView.Settings.AllowUniversalAccessFromFileURLs = true;
             });
+#endif
 
             // Only the file name is URL encoded, so characters like spaces or '&' stay inside the
             // viewer's file parameter.

@@ -549,7 +549,7 @@ public class GpmChangePasswordPageModel : BasePageModel
           {
             // Server validation errors are handled quietly; anything else is shown to the user.
             if (!await this.IsServerPasswordValidationError(ex))
-              await this.HandleException(ex, forceShowException: true);
+              await this.HandleException(ex, showPopup: true);
           }
           finally
           {

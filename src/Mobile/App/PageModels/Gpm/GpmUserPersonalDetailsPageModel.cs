@@ -1550,8 +1550,8 @@ namespace GalroVex.Mobile.App.PageModels.Gpm
 
             ShowTopNotification(
                 topNotificationType: TopNotificationType.Success,
-                topNotificationDescription: TranslationsService.Translate("ihre_daten_wurden_erfolgreich_geaendert"),
-                topNotification2Description: string.Empty
+                topNotificationTitle: TranslationsService.Translate("ihre_daten_wurden_erfolgreich_geaendert"),
+                topNotificationDescription: string.Empty
             );
 
             App.Firebase.LogEvent("WGS_personal_details_updated");
@@ -1567,8 +1567,8 @@ namespace GalroVex.Mobile.App.PageModels.Gpm
 
             ShowTopNotification(
                 topNotificationType: TopNotificationType.Success,
-                topNotificationDescription: TranslationsService.Translate("ihre_daten_wurden_erfolgreich_geaendert"),
-                topNotification2Description: emailText
+                topNotificationTitle: TranslationsService.Translate("ihre_daten_wurden_erfolgreich_geaendert"),
+                topNotificationDescription: emailText
             );
 
             ClearFormData();
@@ -1587,8 +1587,8 @@ namespace GalroVex.Mobile.App.PageModels.Gpm
 
             ShowTopNotification(
                 topNotificationType: TopNotificationType.Error,
-                topNotificationDescription: TranslationsService.Translate("achtung_gross"),
-                topNotification2Description: TranslationsService.Translate("eingegebene_email_adresse_benutzername_verwendet")
+                topNotificationTitle: TranslationsService.Translate("achtung_gross"),
+                topNotificationDescription: TranslationsService.Translate("eingegebene_email_adresse_benutzername_verwendet")
                                              + " " + TranslationsService.Translate("bitte_email_adresse_nehmen_kontakt")
             );
         }
@@ -1603,8 +1603,8 @@ namespace GalroVex.Mobile.App.PageModels.Gpm
 
             ShowTopNotification(
                 topNotificationType: TopNotificationType.Warning,
-                topNotificationDescription: "Email - Adresse geändert",
-                topNotification2Description: TranslationsService.Translate("neue_email_adresse_wurde_bestaetigt")
+                topNotificationTitle: "Email - Adresse geändert",
+                topNotificationDescription: TranslationsService.Translate("neue_email_adresse_wurde_bestaetigt")
                                              + " " + TranslationsService.Translate("bitte_emailadresse_fuer_anmeldung_bestaetigt")
             );
 

@@ -1,4 +1,5 @@
 using System;
+using GalroVex.Mobile.App.Helpers;
 using Microsoft.Maui.Controls;
 
 namespace GalroVex.Mobile.App.PageModels.Loads
@@ -65,12 +66,12 @@ namespace GalroVex.Mobile.App.PageModels.Loads
         protected override void PostInitializeTranslations()
         {
             base.PostInitializeTranslations();
-            OkText = TranslationsService.Translate(nameof(PageResources.ok));
-            Title = TranslationsService.Translate(nameof(PageResources.bearbeitungsmodus_koennen_frachtdokumente_drehen_skalieren));
+            OkText = TranslationsService.Translate(TranslationKeys.Ok);
+            Title = TranslationsService.Translate(TranslationKeys.ProcessingMode);
             // The gesture names are shown in upper case using the current culture's rules.
-            First = TranslationsService.Translate(nameof(PageResources.vergroessern)).ToUpper();
-            Second = TranslationsService.Translate(nameof(PageResources.verkleinern)).ToUpper();
-            Third = TranslationsService.Translate(nameof(PageResources.drehen)).ToUpper();
+            First = TranslationsService.Translate(TranslationKeys.Enlarge).ToUpper();
+            Second = TranslationsService.Translate(TranslationKeys.Reduce).ToUpper();
+            Third = TranslationsService.Translate(TranslationKeys.Rotate).ToUpper();
         }
 
         /// <summary>

@@ -318,10 +318,10 @@ namespace GalroVex.Mobile.App.PageModels.Loads
 
         protected override void PostInitializeTranslations()
         {
-            ApplyTitle = TranslationsService.Translate(nameof(PageResources.bewerben_sie_sich));
-            Title = TranslationsService.Translate(nameof(PageResources.bearbeitungsmodus));
-            ToolbarItemText = TranslationsService.Translate(nameof(PageResources.suche));
-            CropText = TranslationsService.Translate(nameof(PageResources.zuschneiden));
+            ApplyTitle = TranslationsService.Translate(TranslationKeys.Apply);
+            Title = TranslationsService.Translate(TranslationKeys.Processing);
+            ToolbarItemText = TranslationsService.Translate(TranslationKeys.Search);
+            CropText = TranslationsService.Translate(TranslationKeys.Crop);
         }
 
         private string _cropText;

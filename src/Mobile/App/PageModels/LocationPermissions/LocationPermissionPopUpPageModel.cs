@@ -1,4 +1,5 @@
 using System;
+using GalroVex.Mobile.App.Helpers;
 using Microsoft.Maui.Controls;
 
 namespace GalroVex.Mobile.App.PageModels.LocationPermissions
@@ -94,13 +95,13 @@ namespace GalroVex.Mobile.App.PageModels.LocationPermissions
 
         private void GetTranslations()
         {
-            LabelTitleText = TranslationsService.Translate(nameof(PageResources.abfrage_ihrer_standortdaten));
+            LabelTitleText = TranslationsService.Translate(TranslationKeys.RequestYourLocationData);
             // The three translated sentences are joined with single spaces into one description.
-            LabelDescriptionText = $"{TranslationsService.Translate(nameof(PageResources.loadsnbsptoday_benoetigt_zugriff_ihren_standort))} " +
-                $"{TranslationsService.Translate(nameof(PageResources.gpstracking_findet_waehrend_transports_ausgeschalt))} " +
-                $"{TranslationsService.Translate(nameof(PageResources.infos_datenschutz_finden_einstellungen))}";
-            LabelAllowText = TranslationsService.Translate(nameof(PageResources.erlauben));
-            LabelNotAllowText = TranslationsService.Translate(nameof(PageResources.nicht_erlauben));
+            LabelDescriptionText = $"{TranslationsService.Translate(TranslationKeys.GalroVexNeedsAccessToYourLocation)} " +
+                $"{TranslationsService.Translate(TranslationKeys.GPSTrackingOnlyTakesPlaceDuringTransport)} " +
+                $"{TranslationsService.Translate(TranslationKeys.MoreInformationOnDataProtection)}";
+            LabelAllowText = TranslationsService.Translate(TranslationKeys.Allow);
+            LabelNotAllowText = TranslationsService.Translate(TranslationKeys.DoNotAllow);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using FreshMvvm;
 using GalroVex.Mobile.App.Helpers;
-using GalroVex.Mobile.App.PageModels.Menu;
 using GalroVex.Mobile.App.ViewModels.Cells;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;

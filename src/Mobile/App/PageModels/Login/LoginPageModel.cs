@@ -665,7 +665,7 @@ public class LoginPageModel : BasePageModel
     {
         ValidationFailed = false;
         // An existing banner such as a maintenance warning stays visible while logging in.
-        if (TopNotificationType == TopNotificationType.None)
+        if (!TopNotification)
         {
             HideTopNotification();
         }
@@ -750,7 +750,7 @@ public class LoginPageModel : BasePageModel
     private void ShowInvalidHashValueErrorMessage()
     {
         // The invalid link error applies only to guest deep links.
-        if (App.HashLinkType != DeepLinkType.Guest)
+        if (App.HashLinkType != DeepLinkType.Transport)
             return;
         
         if (App.IsGuestLoginSession && !App.IsGuestLinkValid)

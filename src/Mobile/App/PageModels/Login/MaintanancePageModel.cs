@@ -212,7 +212,7 @@ namespace GalroVex.Mobile.App.PageModels.Login
 
             // The release text is localized with the culture of the selected language code; a code
             // that CultureInfo does not accept throws here.
-            ReleaseText = Version.GetRelaseText(new CultureInfo(currentLanguage));
+            ReleaseText = Helpers.Version.GetRelaseText(new CultureInfo(currentLanguage));
         }
 
         /// <summary>

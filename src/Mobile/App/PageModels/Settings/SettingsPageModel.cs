@@ -580,9 +580,9 @@ namespace GalroVex.Mobile.App.PageModels.Settings
             }
             catch (Exception ex)
             {
-                // Any failure of the check is passed to the base handler with page validation, so
+                // Any failure of the check is passed to the base handler, which shows the popup, so
                 // it does not escape the command.
-                await HandleException(ex, withPageValidation: true);
+                await HandleException(ex, showPopup: true);
             }
             finally
             {

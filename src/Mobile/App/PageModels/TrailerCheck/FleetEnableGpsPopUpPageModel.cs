@@ -1,4 +1,3 @@
-using GalroVex.Mobile.App.PageModels.Interfaces;
 using System;
 
 namespace GalroVex.Mobile.App.PageModels.TrailerCheck

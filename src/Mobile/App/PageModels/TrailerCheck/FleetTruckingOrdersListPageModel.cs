@@ -54,14 +54,14 @@ namespace GalroVex.Mobile.App.PageModels.TrailerCheck
 
         protected override void PostInitializeTranslations()
         {
-            Title = TranslationsService.Translate("trailercheck", convertToUpperCase: false);
+            Title = TranslationsService.Translate("trailercheck", shouldUppercaseFirst: false);
         }
 
         protected override void PreinitializeTranslations()
         {
-            CurrentOrdersLabelText = TranslationsService.Translate("auftraege", convertToUpperCase: false);
-            GeneralReviewButtonTitle = TranslationsService.Translate("kennzeichen_manuell_eingeben", convertToUpperCase: false);
-            GeneralReviewLabelText = TranslationsService.Translate("transport_liste_moechten_transportunabhaengigen_tr", convertToUpperCase: false);
+            CurrentOrdersLabelText = TranslationsService.Translate("auftraege", shouldUppercaseFirst: false);
+            GeneralReviewButtonTitle = TranslationsService.Translate("kennzeichen_manuell_eingeben", shouldUppercaseFirst: false);
+            GeneralReviewLabelText = TranslationsService.Translate("transport_liste_moechten_transportunabhaengigen_tr", shouldUppercaseFirst: false);
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace GalroVex.Mobile.App.PageModels.TrailerCheck
                     }
                     catch (Exception exception)
                     {
-                        await HandleException(exception, showAlert: true);
+                        await HandleException(exception, showPopup: true);
                     }
                     finally
                     {
@@ -103,7 +103,7 @@ namespace GalroVex.Mobile.App.PageModels.TrailerCheck
             }
             catch (Exception exception)
             {
-                await HandleException(exception, showAlert: true);
+                await HandleException(exception, showPopup: true);
             }
             finally
             {
@@ -128,7 +128,7 @@ namespace GalroVex.Mobile.App.PageModels.TrailerCheck
             {
                 // IsBusy is cleared before the alert so the user can retry while it is shown.
                 IsBusy = false;
-                await HandleException(exception, showAlert: true);
+                await HandleException(exception, showPopup: true);
             }
 
             // clean up lists
@@ -601,7 +601,7 @@ namespace GalroVex.Mobile.App.PageModels.TrailerCheck
             }
             catch (Exception ex)
             {
-                await HandleException(ex, showAlert: true);
+                await HandleException(ex, showPopup: true);
             }
             finally
             {
@@ -646,7 +646,7 @@ namespace GalroVex.Mobile.App.PageModels.TrailerCheck
             YesterdayText = yesterday + Environment.NewLine + "(" + YesterdayList.Count + ")";
             // The today tab shows the translated word, upper-cased with invariant rules, instead
             // of a date.
-            TodayText = TranslationsService.Translate("heute", convertToUpperCase: false).ToUpperInvariant() + Environment.NewLine + "(" + TodayList.Count + ")";
+            TodayText = TranslationsService.Translate("heute", shouldUppercaseFirst: false).ToUpperInvariant() + Environment.NewLine + "(" + TodayList.Count + ")";
             TomorrowText = tomorrow + Environment.NewLine + "(" + TomorrowList.Count + ")";
         }
     }

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Acr.UserDialogs;
-using CommunityToolkit.Maui.Alerts;
 using GalroVex.Mobile.App.Helpers;
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 using GalroVex.Mobile.App.Interfaces.PlatformsServices;

@@ -9,10 +9,8 @@ using System.Threading.Tasks;
 using GalroVex.Mobile.App.ViewModels;
 using GalroVex.Mobile.App.Helpers;
 using GalroVex.Mobile.App.Interfaces.Services;
-using GalroVex.Mobile.App.Resources.Styles.Animations;
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 using GalroVex.Shared.Models.Transports;
-using GalroVex.Shared.Models.Presentation;
 using GalroVex.Shared.Models.Seltarel;
 using GalroVex.Mobile.App.Interfaces.PlatformsServices;
 using Microsoft.Extensions.DependencyInjection;
@@ -612,7 +610,7 @@ public class OptionalDocumentsPageModel : BasePageModel
         }
         catch (Exception ex)
         {
-            await HandleException(ex: ex, isAlertDisplayed: true);
+            await HandleException(e: ex, showPopup: true);
         }
         finally
         {

@@ -5,7 +5,6 @@ using GalroVex.Mobile.App.ViewModels;
 using GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
-using Color = Microsoft.Maui.Graphics.Color;
 
 namespace GalroVex.Mobile.App.PageModels.TransportDetail;
 

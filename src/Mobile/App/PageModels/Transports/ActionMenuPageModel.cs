@@ -224,14 +224,14 @@ namespace GalroVex.Mobile.App.PageModels.Transports
 
                 // log firebase events
                 Analytics.LogFirebaseEventWGSOpenDocument(
-                    @event_value: "trailer_check",
-                    @trigger_screen: FirebaseEventValues.TriggerScreen.actions_menu,
-                    @transportnummer: _transportFullInfo.PositionsNummer);
+                    document: "trailer_check",
+                    access: FirebaseEventValues.TriggerScreen.actions_menu,
+                    positionNumber: _transportFullInfo.PositionsNummer);
 
                 Analytics.LogFirebaseEventScreenViewTrailerCheck(
-                    @event_value: "trailer_check", 
-                    @trigger_screen: FirebaseEventValues.TriggerScreen.transports, 
-                    @transportnummer: _transportFullInfo.PositionsNummer);
+                    screenName: "trailer_check", 
+                    screenClass: FirebaseEventValues.TriggerScreen.transports, 
+                    positionNumber: _transportFullInfo.PositionsNummer);
             });
         }
 
@@ -250,14 +250,14 @@ namespace GalroVex.Mobile.App.PageModels.Transports
 
                 // log firebase events
                 Analytics.LogFirebaseEventWGSOpenDocument(
-                    @event_value: "document_load_securing",
-                    @trigger_screen: FirebaseEventValues.TriggerScreen.actions_menu,
-                    @transportnummer: _transportFullInfo.PositionsNummer);
+                    document: "document_load_securing",
+                    access: FirebaseEventValues.TriggerScreen.actions_menu,
+                    positionNumber: _transportFullInfo.PositionsNummer);
 
                 Analytics.LogFirebaseEventScreenViewDocuments(
-                    @event_value: FirebaseEventValues.EventValue.report_load_securing,
-                    trigger_screen: FirebaseEventValues.TriggerScreen.transports,
-                    transportnummer: _transportFullInfo.PositionsNummer);
+                    screenName: FirebaseEventValues.EventValue.report_load_securing,
+                    screenClass: FirebaseEventValues.TriggerScreen.transports,
+                    positionNumber: _transportFullInfo.PositionsNummer);
             });
         }
 
@@ -274,14 +274,14 @@ namespace GalroVex.Mobile.App.PageModels.Transports
 
                 // log firebase events
                 Analytics.LogFirebaseEventWGSOpenDocument(
-                    @event_value: "document_good_damage", 
-                    @trigger_screen: FirebaseEventValues.TriggerScreen.actions_menu,
-                    @transportnummer: _transportFullInfo.PositionsNummer);
+                    document: "document_good_damage", 
+                    access: FirebaseEventValues.TriggerScreen.actions_menu,
+                    positionNumber: _transportFullInfo.PositionsNummer);
 
                 Analytics.LogFirebaseEventScreenViewDocuments(
-                    @event_value: FirebaseEventValues.EventValue.report_goods_damage,
-                    trigger_screen: FirebaseEventValues.TriggerScreen.transports,
-                    transportnummer: _transportFullInfo.PositionsNummer);
+                    screenName: FirebaseEventValues.EventValue.report_goods_damage,
+                    screenClass: FirebaseEventValues.TriggerScreen.transports,
+                    positionNumber: _transportFullInfo.PositionsNummer);
             });
         }
 
@@ -298,14 +298,14 @@ namespace GalroVex.Mobile.App.PageModels.Transports
 
                 // log firebase events
                 Analytics.LogFirebaseEventWGSOpenDocument(
-                    @event_value: "document_optional",
-                    @trigger_screen: FirebaseEventValues.TriggerScreen.actions_menu,
-                    @transportnummer: _transportFullInfo.PositionsNummer);
+                    document: "document_optional",
+                    access: FirebaseEventValues.TriggerScreen.actions_menu,
+                    positionNumber: _transportFullInfo.PositionsNummer);
 
                 Analytics.LogFirebaseEventScreenViewDocuments(
-                    @event_value: FirebaseEventValues.EventValue.report_optional_documents,
-                    trigger_screen: FirebaseEventValues.TriggerScreen.transports,
-                    transportnummer: _transportFullInfo.PositionsNummer);
+                    screenName: FirebaseEventValues.EventValue.report_optional_documents,
+                    screenClass: FirebaseEventValues.TriggerScreen.transports,
+                    positionNumber: _transportFullInfo.PositionsNummer);
             });
         }
 

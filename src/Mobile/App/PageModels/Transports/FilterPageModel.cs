@@ -1,10 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using GalroVex.Mobile.App.Extensions;
 using System.Reactive.Linq;
-using GalroVex.Mobile.App.Enums;
-using GalroVex.Mobile.App.Managers;
 using GalroVex.Mobile.App.Helpers;
 using GalroVex.Mobile.App.Interfaces;
 using GalroVex.Mobile.App.Interfaces.DataAccess;

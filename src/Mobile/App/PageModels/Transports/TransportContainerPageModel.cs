@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
-using GalroVex.Mobile.App.Effects;
 using GalroVex.Mobile.App.Helpers;
 using GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail;
 using GalroVex.Shared.Models.Seltarel;

@@ -1,5 +1,4 @@
 using GalroVex.Mobile.App.Services;
-using GalroVex.Mobile.App.Views.Vehicles;
 using GalroVex.Shared.Models.Transports;
 using System.Windows.Input;
 

@@ -1,3 +1,4 @@
+using GalroVex.Mobile.App.Helpers;
 using Microsoft.Maui.Platform;
 
 
@@ -19,7 +20,7 @@ public class ContactDetailsPage : TemplatedBasePage
             new Thickness(10) : new Thickness(0)
         };
 
-        resultsList.SetBinding(ListView.ItemsSourceProperty, nameof(ViewModels.ContactPerson.ContactDetailsPageModel.ResultsList));
+        resultsList.SetBinding(ListView.ItemsSourceProperty, nameof(PageModels.ContactPerson.ContactDetailsPageModel.ResultsList));
         // Clearing the selection straight away lets the same row be tapped again; the null check
         // stops the event raised by that reset from running the handler twice.
         resultsList.ItemSelected += (sender, e) =>

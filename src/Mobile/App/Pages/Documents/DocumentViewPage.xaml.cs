@@ -1,3 +1,5 @@
+using GalroVex.Mobile.App.Helpers;
+
 namespace GalroVex.Mobile.App.Pages.Documents;
 
 public class ImageDocumentPage : TemplatedBasePage
@@ -11,7 +13,7 @@ public class ImageDocumentPage : TemplatedBasePage
         };
         // Bound by name against the page's binding context, so whichever document page model is
         // set must expose ShareCommand.
-        shareButton.SetBinding(MenuItem.CommandProperty, nameof(PageModels.Documents.DocumentViewModel.ShareCommand));
+        shareButton.SetBinding(MenuItem.CommandProperty, nameof(PageModels.Documents.ImageDocumentPageModel.ShareCommand));
         ToolbarItems.Add(shareButton);
 
         var newGrid = new Grid
@@ -27,12 +29,12 @@ public class ImageDocumentPage : TemplatedBasePage
         newGrid.ColumnDefinitions.Add(new() { Width = new GridLength(1, GridUnitType.Star) });
 
         var image = new Image();
-        image.SetBinding(Image.SourceProperty, nameof(PageModels.Documents.DocumentViewModel.ImageSource));
+        image.SetBinding(Image.SourceProperty, nameof(PageModels.Documents.ImageDocumentPageModel.ImageSource));
         // Scale and both translations are bound to the page model, so pinch, pan and double-tap
         // change only view-model values and the image follows through these bindings.
-        image.SetBinding(VisualElement.ScaleProperty, nameof(PageModels.Documents.ImageDocumentViewModel.Scale));
-        image.SetBinding(VisualElement.TranslationXProperty, nameof(PageModels.Documents.ImageDocumentViewModel.TranslationX));
-        image.SetBinding(VisualElement.TranslationYProperty, nameof(PageModels.Documents.ImageDocumentViewModel.TranslationY));
+        image.SetBinding(VisualElement.ScaleProperty, nameof(PageModels.Documents.ImageDocumentPageModel.Scale));
+        image.SetBinding(VisualElement.TranslationXProperty, nameof(PageModels.Documents.ImageDocumentPageModel.TranslationX));
+        image.SetBinding(VisualElement.TranslationYProperty, nameof(PageModels.Documents.ImageDocumentPageModel.TranslationY));
 
         // The gesture view wraps the image rather than the image taking gestures itself, so pinch
         // and pan keep reporting on a fixed area while the image scales and moves inside it.
@@ -40,9 +42,9 @@ public class ImageDocumentPage : TemplatedBasePage
         {
             Content = image
         };
-        gridContainer.SetBinding(MR.Gestures.ContentView.PinchingCommandProperty, nameof(PageModels.Documents.ImageDocumentViewModel.PinchingCommand));
-        gridContainer.SetBinding(MR.Gestures.ContentView.DoubleTappedCommandProperty, nameof(PageModels.Documents.ImageDocumentViewModel.DoubleTappedCommand));
-        gridContainer.SetBinding(MR.Gestures.ContentView.PanningCommandProperty, nameof(PageModels.Documents.ImageDocumentViewModel.PanningCommand));
+        gridContainer.SetBinding(MR.Gestures.ContentView.PinchingCommandProperty, nameof(PageModels.Documents.ImageDocumentPageModel.PinchingCommand));
+        gridContainer.SetBinding(MR.Gestures.ContentView.DoubleTappedCommandProperty, nameof(PageModels.Documents.ImageDocumentPageModel.DoubleTappedCommand));
+        gridContainer.SetBinding(MR.Gestures.ContentView.PanningCommandProperty, nameof(PageModels.Documents.ImageDocumentPageModel.PanningCommand));
 
         newGrid.Add(gridContainer, 0, 0);
 
@@ -59,7 +61,7 @@ public class PdfDocumentPage : TemplatedBasePage
             IconImageSource = "icon_share",
             Order = ToolbarItemOrder.Primary,
         };
-        shareButton.SetBinding(MenuItem.CommandProperty, nameof(PageModels.Documents.DocumentViewModel.ShareCommand));
+        shareButton.SetBinding(MenuItem.CommandProperty, nameof(PageModels.Documents.PdfDocumentPageModel.ShareCommand));
         ToolbarItems.Add(shareButton);
 
         var webView = new Views.CustomViews.PdfWebView()
@@ -71,7 +73,7 @@ public class PdfDocumentPage : TemplatedBasePage
 
         // The PDF view shows whatever DocumentSource the page model supplies; nothing is loaded
         // until the binding context is set.
-        webView.SetBinding(WebView.SourceProperty, nameof(PageModels.Documents.DocumentViewModel.DocumentSource));
+        webView.SetBinding(Microsoft.Maui.Controls.WebView.SourceProperty, nameof(PageModels.Documents.PdfDocumentPageModel.DocumentSource));
 
         Content = webView;
     }

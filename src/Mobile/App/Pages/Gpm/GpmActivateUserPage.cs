@@ -9,7 +9,7 @@ namespace GalroVex.Mobile.App.Pages.Gpm
     /// </summary>
     public class GpmActivateUserPage : TemplatedBasePage
     {
-        public WebView ActivateUserWebView;
+        public Microsoft.Maui.Controls.WebView ActivateUserWebView;
 
         public GpmActivateUserPage()
         {
@@ -23,14 +23,14 @@ namespace GalroVex.Mobile.App.Pages.Gpm
             closeButton.SetBinding(MenuItem.CommandProperty, "CloseCommand");
             ToolbarItems.Add(closeButton);
 
-            ActivateUserWebView = new WebView
+            ActivateUserWebView = new Microsoft.Maui.Controls.WebView
             {
                 Margin = new Thickness(0, 1, 0, 0),
                 VerticalOptions = LayoutOptions.FillAndExpand,
                 WidthRequest = App.ScreenSize.Width,
                 HeightRequest = App.ScreenSize.Height
             };
-            ActivateUserWebView.SetBinding(WebView.SourceProperty, "ActivateUserUrlSource");
+            ActivateUserWebView.SetBinding(Microsoft.Maui.Controls.WebView.SourceProperty, "ActivateUserUrlSource");
             Content = ActivateUserWebView;
         }
 

@@ -181,7 +181,7 @@ namespace GalroVex.Mobile.App.Pages.Gpm
                 FontAttributes = FontAttributes.Bold,
                 VerticalOptions = LayoutOptions.Center
             };
-            didKarteLabel.SetBinding(Label.TextProperty, "QuavilorDidKarte");
+            didKarteLabel.SetBinding(Label.TextProperty, "SamsungDidKarte");
 
             // Each row pairs a new bullet image with one label. GetBulletIcon is called once per
             // row because a view can have only one parent.

@@ -8,9 +8,7 @@ namespace GalroVex.Mobile.App.Pages.HelpSupport
         {
             InitializeComponent();
 
-            // Discarding the task lets the constructor return at once; exceptions from
-            // GetAppSurvey are not observed here.
-            _ = GetAppSurvey(contentGrid);
+            GetAppSurvey(contentGrid);
         }
 
         protected override bool OnBackButtonPressed()

@@ -1,21 +1,12 @@
-using CommunityToolkit.Maui.Alerts;
+#if ANDROID
 using Google.Android.Material.Behavior;
-using GalroVex.Mobile.App.Extensions;
+#endif
 using GalroVex.Mobile.App.Helpers;
-using GalroVex.Mobile.App.Messages;
 using GalroVex.Mobile.App.Models;
 using GalroVex.Mobile.App.Pages;
-using GalroVex.Mobile.App.Pages.Legs;
-using GalroVex.Mobile.App.Repository;
 using GalroVex.Mobile.App.Services;
-using GalroVex.Mobile.App.Services.Interfaces;
-using GalroVex.Mobile.App.Services.Utils;
 using GalroVex.Mobile.App.Views.CustomViews;
 using GalroVex.Mobile.App.Views.Cells;
-using GalroVex.Mobile.Entities;
-using GalroVex.Mobile.Entities.Enums;
-using GalroVex.Mobile.Entities.Responses;
-using GalroVex.Utils;
 using Newtonsoft.Json;
 using Image = Microsoft.Maui.Controls.Image;
 using ContentView = Microsoft.Maui.Controls.ContentView;

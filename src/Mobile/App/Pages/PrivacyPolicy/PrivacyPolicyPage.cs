@@ -12,19 +12,19 @@ namespace GalroVex.Mobile.App.Pages.PrivacyPolicy;
 /// </summary>
 public class PrivacyPolicyPage : TemplatedBasePage
 {
-    private WebView webViewPrivacyPolicy;
+    private Microsoft.Maui.Controls.WebView webViewPrivacyPolicy;
     
     public PrivacyPolicyPage()
     {
         BackgroundColor = Colors.White;
 
-        webViewPrivacyPolicy = new WebView
+        webViewPrivacyPolicy = new Microsoft.Maui.Controls.WebView
         {
             Margin = 10,
             VerticalOptions = LayoutOptions.FillAndExpand,
         };
 
-        webViewPrivacyPolicy.SetBinding(WebView.SourceProperty, nameof(PrivacyPolicyPageModel.PrivacyPolicyHtmlSource));
+        webViewPrivacyPolicy.SetBinding(Microsoft.Maui.Controls.WebView.SourceProperty, nameof(PrivacyPolicyPageModel.PrivacyPolicyHtmlSource));
 
         var checkBoxView = new CheckBoxView
                            {

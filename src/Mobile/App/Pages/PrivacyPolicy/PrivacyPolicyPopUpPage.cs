@@ -56,13 +56,13 @@ public class PrivacyPolicyPopUpPage : TemplatedPopupBasePage
         headerGrid.Add(forSeparatorHorizontalBoxView, 1, 0);
         headerGrid.Add(closeButton, 2, 0);
         
-        var webViewSurvey = new WebView
+        var webViewSurvey = new Microsoft.Maui.Controls.WebView
                             {
                                 Margin = 10,
                                 VerticalOptions = LayoutOptions.FillAndExpand,
                             };
         
-        webViewSurvey.SetBinding(WebView.SourceProperty, nameof(PrivacyPolicyPopUpPageModel.PrivacyPolicyFurtherInfoHtmlSource));
+        webViewSurvey.SetBinding(Microsoft.Maui.Controls.WebView.SourceProperty, nameof(PrivacyPolicyPopUpPageModel.PrivacyPolicyFurtherInfoHtmlSource));
         
         var separatorLine = new BoxView
         {

@@ -12,13 +12,13 @@ public class TermsOfUsePage : TemplatedBasePage
     {
         BackgroundColor = Colors.White;
 
-        var webViewTermsOfUse = new WebView
+        var webViewTermsOfUse = new Microsoft.Maui.Controls.WebView
                                 {
                                     Margin = 10,
                                     VerticalOptions = LayoutOptions.FillAndExpand,
                                 };
         
-        webViewTermsOfUse.SetBinding(WebView.SourceProperty, nameof(TermsOfUsePageModel.TermsHtmlSource));
+        webViewTermsOfUse.SetBinding(Microsoft.Maui.Controls.WebView.SourceProperty, nameof(TermsOfUsePageModel.TermsHtmlSource));
 
         var separatorLine = new BoxView
                             {

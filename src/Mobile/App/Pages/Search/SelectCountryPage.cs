@@ -75,10 +75,10 @@ public class SelectCountryPage : TemplatedBasePage
         };
 
         list.SetBinding(ItemsView.ItemsSourceProperty,
-                        nameof(ListViewBasePageModel.ListItems));
+                        nameof(SelectCountryPageModel.ListItems));
 
         list.SetBinding(ItemTapped.CommandProperty,
-                        nameof(ListViewBasePageModel.ItemTappedCommand));
+                        nameof(SelectCountryPageModel.ItemTappedCommand));
 
         // This binding is replaced by the NoSearchResultsMsgNotShown binding below, because a
         // property holds only one binding, so ListResultsVisible has no effect here.

@@ -21,10 +21,10 @@ public class SetPartnerNumberPage : TemplatedBasePage
         };
 
         list.SetBinding(ItemsView.ItemsSourceProperty,
-               nameof(ListViewBasePageModel.ListItems));
+               nameof(PageModels.Settings.SetPartnerNumberPageModel.ListItems));
 
         list.SetBinding(ItemTapped.CommandProperty,
-               nameof(ListViewBasePageModel.ItemTappedCommand));
+               nameof(PageModels.Settings.SetPartnerNumberPageModel.ItemTappedCommand));
 
         // The null check ends the second ItemSelected call raised by resetting SelectedItem, so
         // the highlight clears without looping.

@@ -20,10 +20,10 @@ public class SettingsPage : TemplatedBasePage
         };
 
         list.SetBinding(ItemsView.ItemsSourceProperty,
-               nameof(ListViewBasePageModel.ListItems));
+               nameof(PageModels.Settings.SettingsPageModel.ListItems));
 
         list.SetBinding(ItemTapped.CommandProperty,
-               nameof(ListViewBasePageModel.ItemTappedCommand));
+               nameof(PageModels.Settings.SettingsPageModel.ItemTappedCommand));
 
         // Resetting SelectedItem raises ItemSelected again with null, and the early return ends
         // that second call.

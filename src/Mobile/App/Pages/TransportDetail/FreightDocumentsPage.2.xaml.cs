@@ -8,12 +8,6 @@ namespace GalroVex.Mobile.App.Pages.TransportDetail;
 
 public partial class FreightDocumentsPage : TemplatedBasePage
 {
-	public FreightDocumentsPage()
-	{
-		InitializeComponent();
-		BindingContext = new FreightDocumentsPageModel();
-	}
-
 	private static DataTemplate CreatePhotoTemplate()
 	{
 		return new DataTemplate(() =>

@@ -7,6 +7,8 @@ namespace GalroVex.Mobile.App.Pages.TransportDetail;
 
 public partial class FreightDocumentsPage : TemplatedBasePage
 {
+	private Grid contentGrid;
+
 	/// <summary>
 	/// Builds the page in code; rows 0 and 1 each stack two views whose visibility bindings pick
 	/// one.
@@ -240,7 +242,7 @@ public partial class FreightDocumentsPage : TemplatedBasePage
 			Footer = "",
 			Header = "",
 			ItemsLayout = LinearItemsLayout.Vertical,
-			ItemTemplate = new DataTemplate(LoadDataTemplate)
+			ItemTemplate = CreatePhotoTemplate()
 		};
 		Grid.SetRow(collectionView, 2);
 		collectionView.SetBinding(ItemsView.EmptyViewProperty, new Binding("EmptyText"));

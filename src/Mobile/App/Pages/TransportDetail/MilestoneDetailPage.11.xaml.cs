@@ -15,6 +15,16 @@ public partial class MilestoneDetailPage : TemplatedBasePage
     private sealed partial class GoodsTemplate
     {
         /// <summary>
+        /// The elements whose resources and name scopes the panels search, nearest first.
+        /// </summary>
+        private readonly object[] parentValues;
+
+        internal GoodsTemplate(params object[] parentValues)
+        {
+            this.parentValues = parentValues;
+        }
+
+        /// <summary>
         /// Builds one goods panel by hand. The panel's own BindingContext is the GoodsDto, so plain
         /// paths like GoodsType resolve against the item, while the localized titles are read from
         /// the page through pageReference.

@@ -13,5 +13,9 @@ public partial class MilestoneDetailPage : TemplatedBasePage
     {
         // Must run first so XAML-named elements exist before any use.
         InitializeComponent();
+
+        // The goods panels are built by GoodsTemplate, which finds "this" and its converters
+        // through the list and the page.
+        BindableLayout.SetItemTemplate(goodsLayout, new DataTemplate(new GoodsTemplate(goodsLayout, this).LoadDataTemplate));
     }
 }

@@ -17,8 +17,6 @@ using NodaTime;
 using GalroVex.Mobile.App.Helpers; 
 using Microsoft.Maui.Devices;  
 using GalroVex.Mobile.Extensions.Logger;
-using Color = Microsoft.Maui.Graphics.Color;
-using Size = Microsoft.Maui.Graphics.Size;
 using LinearGradientBrush = Microsoft.Maui.Controls.Shapes.LinearGradientBrush;
 using GradientStop = Microsoft.Maui.Controls.GradientStop;
 using System.Runtime.CompilerServices;

@@ -1,15 +1,7 @@
-using GalroVex.Mobile.App.Pages.Common;
-using GalroVex.Mobile.App.Pages.Transports.Models;
-using GalroVex.Mobile.App.Pages.Transports.Services;
-using GalroVex.Mobile.App.Pages.Transports.Services.Models;
-using GalroVex.Mobile.App.Pages.Transports.TransportDetail;
-using GalroVex.Mobile.App.Pages.Transports.TransportList;
-using GalroVex.Mobile.App.Pages.Transports.ViewModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 
 namespace GalroVex.Mobile.App.Pages.TransportDetail {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MilestoneDetailPage : TemplatedBasePage {
         private sealed partial class EntryHelpers {
             /// <summary>

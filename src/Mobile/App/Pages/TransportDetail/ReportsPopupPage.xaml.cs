@@ -1,5 +1,3 @@
-using GalroVex.Mobile.App.Pages.Base;
-
 namespace GalroVex.Mobile.App.Pages.TransportDetail;
 
 public partial class ReportsPopupPage : TemplatedPopupBasePage

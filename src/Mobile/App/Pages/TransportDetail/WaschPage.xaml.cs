@@ -1,5 +1,4 @@
 using GalroVex.Mobile.App.PageModels.TransportDetail;
-using GalroVex.Mobile.App.Library.Surveys;
 using Microsoft.Maui.Controls.Xaml;
 
 namespace GalroVex.Mobile.App.Pages.TransportDetail

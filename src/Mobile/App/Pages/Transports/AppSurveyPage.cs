@@ -91,11 +91,11 @@ public class AppSurveyPage : TemplatedPopupBasePage
                             {
                                 Children =
                                 {
-                                    Bound(InGrid(new WebView
+                                    Bound(InGrid(new Microsoft.Maui.Controls.WebView
                                     {
                                         HeightRequest = 300,
                                     }, row: 0),
-                                        WebView.SourceProperty,
+                                        Microsoft.Maui.Controls.WebView.SourceProperty,
                                         nameof(AppSurveyPageModel.AppSurveyUrl)),
 
                                     InGrid(new Label

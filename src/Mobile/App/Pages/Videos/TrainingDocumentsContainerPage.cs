@@ -1,3 +1,5 @@
+using GalroVex.Mobile.App.Helpers;
+
 namespace GalroVex.Mobile.App.Pages.Videos;
 
 public class TrainingDocumentsContainerPage : TemplatedBasePage

@@ -1,3 +1,4 @@
+using GalroVex.Mobile.App.Helpers;
 using GalroVex.Mobile.App.Views.CustomViews;
 
 namespace GalroVex.Mobile.App.Pages.Videos;
@@ -47,7 +48,7 @@ public class VideoTutorialsLoginPopUpPage : TemplatedPopupBasePage
         stackLayoutCloseSection.GestureRecognizers.Add(tapGestureCloseVideo);
 
         var youTubeWebView = new YouTubeWebView();
-        youTubeWebView.SetBinding(WebView.SourceProperty, "HtmlYouTubeVideoSource");
+        youTubeWebView.SetBinding(Microsoft.Maui.Controls.WebView.SourceProperty, "HtmlYouTubeVideoSource");
 
         var gridPlayVideo = new Grid
         {

@@ -432,7 +432,7 @@ namespace GalroVex.Mobile.App.ViewModels.Cells
         /// Copies the contact's fields and then builds the info lines. The order matters because
         /// GetContactInfo reads the Has* flags these assignments set. The contact must not be null.
         /// </summary>
-        public void SetData(Contact contact)
+        public void SetData(Shared.Models.Contact.Contact contact)
         {
             FirstName = contact.FirstName;
             LastName = contact.LastName;

@@ -121,13 +121,13 @@ namespace GalroVex.Mobile.App.ViewModels.Cells
             {
                 switch (DashboardCellPosition)
                 {
-                    case DashboardCellPosition.FirstColumn:
+                    case DashboardCellPosition.Left:
                         return new Thickness(10, 5, 5, 5);
 
-                    // Any position other than FirstColumn, including a default or unknown value,
+                    // Any position other than Left, including a default or unknown value,
                     // uses the second-column spacing.
                     default:
-                    case DashboardCellPosition.SecondColumn:
+                    case DashboardCellPosition.Right:
                         return new Thickness(5, 5, 10, 5);
                 }
             }

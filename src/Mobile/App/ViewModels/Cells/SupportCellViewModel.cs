@@ -3,7 +3,6 @@ using GalroVex.Mobile.App;
 using GalroVex.Mobile.App.Models;
 using GalroVex.Mobile.App.Services;
 using GalroVex.Mobile.App.Helpers;
-using GalroVex.Shared.Models.DocumentMessages;
 using GalroVex.Mobile.App.Interfaces;
 using static GalroVex.Mobile.App.App;
 using Colors = GalroVex.Mobile.App.Helpers.Colors;

@@ -11,7 +11,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using GalroVex.Mobile.App.Helpers;
-using GalroVex.Mobile.App.Helpers.Cluster;
 using GalroVex.Mobile.App.Helpers.Messages;
 using Microsoft.Maui.Maps;
 using Pin = Microsoft.Maui.Controls.Maps.Pin;

@@ -20,7 +20,7 @@ namespace GalroVex.Mobile.App.Views.Cells
                 FontAttributes = FontAttributes.Bold,
                 TextColor = Colors.TextLoadsTitle
             };
-            titleLabel.SetBinding(Label.TextProperty, nameof(SectionTitleViewModel.Title));
+            titleLabel.SetBinding(Label.TextProperty, nameof(ViewModels.Cells.SectionTitleCellViewModel.Title));
 
             // The top margin of 33 lines the 1-pixel line up near the title baseline: 15 of label
             // margin plus 25 of label height, minus a few pixels.
@@ -41,7 +41,7 @@ namespace GalroVex.Mobile.App.Views.Cells
             };
             // The view model property named Margin is applied as the layout's Padding, not as its
             // margin.
-            stackLayout.SetBinding(Layout.PaddingProperty, nameof(SectionTitleViewModel.Margin));
+            stackLayout.SetBinding(Layout.PaddingProperty, nameof(ViewModels.Cells.SectionTitleCellViewModel.Margin));
 
             View = stackLayout;
         }

@@ -32,23 +32,23 @@ namespace GalroVex.Mobile.App.Views.Cells
             };
             // The margin comes from the item, so each row can be inset differently. The parent
             // ContentView keeps the Divider colour, and that colour shows through the gap.
-            maingrid.SetBinding(View.MarginProperty, nameof(SelectableItemWrapper.Margin));
+            maingrid.SetBinding(View.MarginProperty, nameof(ViewModels.Cells.SelectableCellViewModel.Margin));
 
             var leftIcon = new Image { VerticalOptions = LayoutOptions.Center, HeightRequest = 24, WidthRequest = 24, Aspect = Aspect.Fill };
-            leftIcon.SetBinding(Image.SourceProperty, nameof(SelectableItemWrapper.PrimaryIcon));
+            leftIcon.SetBinding(Image.SourceProperty, nameof(ViewModels.Cells.SelectableCellViewModel.PrimaryIcon));
             maingrid.Add(leftIcon, 0, 0);
 
             // The check image is fixed; only its visibility follows Selected, so the row keeps its
             // width when unselected.
             var checkIcon = new Image { VerticalOptions = LayoutOptions.Center, HeightRequest = 20, WidthRequest = 20, Aspect = Aspect.Fill, Source = "navi_check" };
-            checkIcon.SetBinding(VisualElement.IsVisibleProperty, nameof(SelectableItemWrapper.Selected));
+            checkIcon.SetBinding(VisualElement.IsVisibleProperty, nameof(ViewModels.Cells.SelectableCellViewModel.Selected));
             maingrid.Add(checkIcon, 2, 0);
 
             var label = new Label { VerticalOptions = LayoutOptions.Center, FontAttributes = FontAttributes.Bold };
-            label.SetBinding(Label.TextProperty, nameof(SelectableItemWrapper.Title));
+            label.SetBinding(Label.TextProperty, nameof(ViewModels.Cells.SelectableCellViewModel.Title));
             // This binding replaces the Bold set in the initializer, so an item's FontAttributes
             // value decides the weight.
-            label.SetBinding(Label.FontAttributesProperty, nameof(SelectableItemWrapper.FontAttributes));
+            label.SetBinding(Label.FontAttributesProperty, nameof(ViewModels.Cells.SelectableCellViewModel.FontAttributes));
             maingrid.Add(label, 1, 0);
 
             var mainContentView = new ContentView()

@@ -14,7 +14,7 @@ namespace GalroVex.Mobile.App.Views.Cells
             // Disabled so the spacer cannot be tapped or selected.
             IsEnabled = false;
             var stackLayout = new StackLayout { BackgroundColor = Colors.BackgroundDark };
-            stackLayout.SetBinding(VisualElement.HeightRequestProperty, nameof(SpacingViewModel.Height));
+            stackLayout.SetBinding(VisualElement.HeightRequestProperty, nameof(ViewModels.Cells.SpacingCellViewModel.Height));
 
             View = stackLayout;
         }

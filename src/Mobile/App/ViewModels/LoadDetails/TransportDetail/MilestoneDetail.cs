@@ -66,6 +66,7 @@ namespace GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail
         public SolidColorBrush StorylineSolidColor2 { get; set; }
 
         public bool IsVisibleStoryline { get; set; }
+        public bool IsVisibleDivider { get; set; }
 
         /// <summary>
         /// Not initialised, so it stays null until assigned; code reading it must allow for null as

@@ -9,20 +9,17 @@ using System.Windows.Input;
 using GalroVex.Mobile.App.Interfaces.DataAccess;
 using GalroVex.Mobile.App.Interfaces.Services;
 using GalroVex.Mobile.App.Models;
-using GalroVex.Mobile.App.Models.Models.UI;
 using GalroVex.Mobile.App.PageModels;
 using GalroVex.Mobile.App.PageModels.Loads;
 using GalroVex.Mobile.App.PageModels.Transports.Trailercheck;
 using GalroVex.Mobile.App.PageModels.TransportDetail;
 using GalroVex.Mobile.App.Services;
-using GalroVex.Mobile.App.Validation.Transports;
-using GalroVex.Shared.Exceptions;
+using GalroVex.Mobile.App.ViewModels.WebView;
 using GalroVex.Shared.Models;
 using GalroVex.Shared.Models.Seltarel;
 using GalroVex.Shared.Models.Transports;
 using Microsoft.Maui.Devices;
 using Microsoft.Maui.Graphics;
-using MilestoneDetail = GalroVex.Mobile.App.Models.Models.UI.MilestoneDetail;
 using GalroVex.Mobile.App.Helpers;
 using Refit;
 
@@ -216,9 +213,10 @@ namespace GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail
                 if (_containsFatalValidationError == value) return;
 
                 _containsFatalValidationError = value;
-                // IsVisibleFreightDocumentsButton depends on this flag, so its change is raised as
-                // well.
+                // IsVisibleFreightDocumentsButton and IsVisibleEditMilestoneImages depend on this
+                // flag, so their changes are raised as well.
                 OnPropertyChanged("IsVisibleFreightDocumentsButton");
+                OnPropertyChanged("IsVisibleEditMilestoneImages");
                 OnPropertyChanged("ContainsFatalValidationError");
             }
         }
@@ -306,6 +304,12 @@ namespace GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail
                 return FreightDocumentsStatus != Helpers.FreightDocumentsStatus.Hidden && !ContainsFatalValidationError;
             }
         }
+
+        /// <summary>
+        /// The milestone rows offer editing only while no fatal validation error blocks the
+        /// transport.
+        /// </summary>
+        public bool IsVisibleEditMilestoneImages => !ContainsFatalValidationError;
 
         private string _positionsNummer;
         public string PositionsNummer
@@ -1036,6 +1040,8 @@ namespace GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail
                         StorylineSolidColor1 = GetStorylineSolidColor1(storyline[i].Id),
                         StorylineSolidColor2 = GetStorylineSolidColor2(storyline[i].Id),
                         IsVisibleStoryline = !isLastMilestone,
+                        // Each row's divider follows the one under the header.
+                        IsVisibleDivider = IsVisibleBoxView1,
                         MilestoneActions = new List<MilestoneAction>(),
                         LasiMerkmalIds = storyline[i].LoadSecurity?.LasiMerkmale?.Select(x => x).ToArray(),
                         CustomerOrderIds = storyline[i].Aktionen.Where(x => !string.IsNullOrWhiteSpace(x.KundenauftragsId) && x.KundenauftragsMeilensteinIds.Any()).Select(x => new CustomerOrderIds(x.KundenauftragsId, x.KundenauftragsMeilensteinIds)).ToArray(),
@@ -1113,7 +1119,7 @@ namespace GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail
                             // When a check is not required, TrailerCheck.Data is dereferenced
                             // without a null check. A null Data therefore throws here and fails
                             // the whole storyline load.
-                            if (storyline[i].TrailerCheck.Data.Type == TrailerCheckTypes.OK)
+                            if (storyline[i].TrailerCheck.Data.Type == SeltarelCheckType.Ok)
                             {
                                 milestone.TrailerCheckStatus = TrailerCheckStatus.Ok;
                             }
@@ -1178,7 +1184,7 @@ namespace GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail
             // The reset option appears only for a submittable ETA that was entered manually and
             // has at least one bound set.
             if (milestoneDetail.IsVisibleMilestoneMetaSubmit
-                && milestoneDetail.EtaDetails.EtaType == EtaType.MANUAL
+                && milestoneDetail.EtaDetails.EtaType == EtaType.META
                 && (milestoneDetail.EtaDetails.MinEta != default || 
                     milestoneDetail.EtaDetails.MaxEta != default))
             {

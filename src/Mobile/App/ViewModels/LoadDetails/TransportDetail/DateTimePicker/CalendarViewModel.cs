@@ -728,7 +728,7 @@ namespace GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail.DateTimePic
             // change, leaving icons, texts and commands unset.
             OnPositionChanged();
 
-            // Starts at "now" in the stop's zone, which is valid for SubmitTransportMeta but
+            // Starts at "now" in the stop's zone, which is valid for SubmitMilestoneAction but
             // rejected for SubmitMilestoneMeta since now is not after now.
             SelectedDate = Helpers.TransportDetail.GetMilestoneZoneDateTime(Zeitzone);
         }
@@ -866,7 +866,7 @@ namespace GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail.DateTimePic
 
         /// <summary>
         /// Compares against "now" in the stop's zone, not device time, so a driver in another zone
-        /// is judged by local stop time. SubmitTransportMeta accepts only past or present moments,
+        /// is judged by local stop time. SubmitMilestoneAction accepts only past or present moments,
         /// SubmitMilestoneMeta only strictly future ones; any other endpoint always passes.
         /// </summary>
         private void CheckSelectedDateAvailability()
@@ -875,7 +875,7 @@ namespace GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail.DateTimePic
 
             switch (_transportDetailEndpoint)
             {
-                case TransportDetailEndpoint.SubmitTransportMeta:
+                case TransportDetailEndpoint.SubmitMilestoneAction:
                     // Equal to now is still accepted here, so a time set to the current minute can
                     // be submitted.
                     if (SelectedDate > timezoneNow)

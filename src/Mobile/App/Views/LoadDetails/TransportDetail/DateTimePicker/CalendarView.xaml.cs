@@ -1,13 +1,11 @@
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
-using NavigationButton;
 using Newtonsoft.Json.Linq;
 using GalroVex.Mobile.App.Helpers;
 using GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail.DateTimePicker;
 
 namespace GalroVex.Mobile.App.Views.LoadDetails.TransportDetail.DateTimePicker
 {
-    [XamlFilePath("Views\\Transports\\TransportDetail\\DateTimePicker\\CalendarView.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class CalendarView : ContentView
     {

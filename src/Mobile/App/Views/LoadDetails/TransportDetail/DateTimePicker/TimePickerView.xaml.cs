@@ -7,7 +7,6 @@ using GalroVex.Mobile.App.Views.CustomViews;
 namespace GalroVex.Mobile.App.Views.LoadDetails.TransportDetail.DateTimePicker;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
-[XamlFilePath("Views\\Transports\\TransportDetail\\DateTimePicker\\TimePickerView.xaml")]
 public partial class TimePickerView : ContentView
 {
     public TimePickerView()

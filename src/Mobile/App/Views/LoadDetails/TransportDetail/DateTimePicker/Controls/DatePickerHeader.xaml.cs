@@ -17,9 +17,9 @@ namespace GalroVex.Mobile.App.Views.LoadDetails.TransportDetail.DateTimePicker.C
 
             DatePickerArrow datePickerArrow = (DatePickerArrow)App.Current.Resources["DatePickerArrow"];
 
-            // Accepting a tender allows only the current month and the one before it; in any other
-            // month the arrows keep their last state.
-            if (datePickerArrow.TransportDetailEndpoint == Helpers.TransportDetailEndpoint.LoadTenderAccepted)
+            // Confirming a milestone action allows only the current month and the one before it; in
+            // any other month the arrows keep their last state.
+            if (datePickerArrow.TransportDetailEndpoint == Helpers.TransportDetailEndpoint.SubmitMilestoneAction)
             {
                 if(DatePickerCalendar.Month == ActualMonth)
                 {
