@@ -38,7 +38,7 @@ namespace GalroVex.Mobile.App.DataAccess
         {
             // A missing key creates and stores null, so a queue never written counts as empty
             // rather than throwing.
-            Queue<DocumentUpload> queue = await BlobCache.UserAccount.GetOrCreateObject(DocumentUploadQueueKey, () => null!);
+            Queue<DocumentUpload> queue = await BlobCache.UserAccount.GetOrCreateObject<Queue<DocumentUpload>>(DocumentUploadQueueKey, () => null!);
             if (queue == null)
                 return null;
             if (queue.Count == 0)
@@ -51,7 +51,7 @@ namespace GalroVex.Mobile.App.DataAccess
         }
         public async Task<int> DocumentUploadQueueCount()
         {
-            Queue<DocumentUpload> queue = await BlobCache.UserAccount.GetOrCreateObject(DocumentUploadQueueKey, () => null!);
+            Queue<DocumentUpload> queue = await BlobCache.UserAccount.GetOrCreateObject<Queue<DocumentUpload>>(DocumentUploadQueueKey, () => null!);
             if (queue == null)
                 return 0;
             return queue.Count;

@@ -65,6 +65,10 @@ public partial class SettingsRepository : ISettingsRepository
      const string TransportsFilterKey = "TransportsFilter";
      const string AppSurveyRejectedUrlListKey = "AppSurveyRejectedUrlList";
      const string IsMauiAppFirstRunKey = "IsMauiAppFirstRun";
+     const string IsLocationFirstPermissionRequestedKey = "IsLocationFirstPermissionRequested";
+     const string IsDeviceLocationFirstRunForNotificationsKey = "IsDeviceLocationFirstRunForNotifications";
+     const string GuestBoarderNumberKey = "GuestBoarderNumber";
+     const string IsPermissionDeniedKey = "IsPermissionDenied";
 
     public async Task SetIsSupportUser(bool isSupportUser)
     {
