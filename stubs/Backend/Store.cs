@@ -209,12 +209,15 @@ public class BackendStore
             var from = At((string)st["from"], zone); var to = At((string)st["to"], zone) ?? from;
             var done = ((string)st["done"] ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries);
             var arts = ((string)st["actions"]).Split(',');
-            var actions = arts.Select((a, i) => new Aktionen
+            // A stop may serve several customer orders ("KA-1,KA-2"): its loading/unloading actions take them in turn.
+            var orders = order?.Split(','); var k = 0;
+            var actions = arts.Select((a, i) =>
             {
-                AktionsArt = a, Timestamp = i < done.Length ? At(done[i], zone).Value : default,
-                KundenauftragsId = order != null && (a == "beladen" || a == "entladen") ? order : null,
-                KundenauftragsMeilensteinIds = order != null && (a == "beladen" || a == "entladen") ? new[] { order + "-M" + n } : Array.Empty<string>()
+                var ka = orders != null && (a == "beladen" || a == "entladen") ? orders[k++ % orders.Length] : null;
+                return new Aktionen { AktionsArt = a, Timestamp = i < done.Length ? At(done[i], zone).Value : default, KundenauftragsId = ka,
+                    KundenauftragsMeilensteinIds = ka != null ? new[] { ka + "-M" + n } : Array.Empty<string>() };
             }).ToArray();
+            order = orders?[0];
             var addrId = IdFor($"{id}/address/{n}");
             var ms = new TransportMeilensteine
             {

@@ -72,6 +72,7 @@ public static partial class Program
         Post<LeistungsNoticeRequest>(app, s, "Transports/GetWrittenNotice", Tok.Any, (r, c) =>
         {
             var t = Own(c, r.LeistungsId); var hash = BackendStore.Hash(t.Notice); var read = hash != null && hash == t.NoticeReadHash;
+            if (t.Notice == null) return NoBody; // no notice: an empty answer (the app reads null)
             return new LeistungsNoticeResponse { Notice = t.Notice, NoticeHash = hash, WasRead = read, ReadOn = read ? t.NoticeReadOn : null };
         });
         Post<LeistungsNoticeRequest>(app, s, "Transports/SetWrittenNoticeRead", Tok.Any, (r, c) =>
@@ -92,7 +93,7 @@ public static partial class Program
             return s.TrailerDocs.Where(d => BackendStore.Normalize(d.Plate) == plate).Select(d => new TrailerDokumentInfoResponse
             {
                 Id = d.Id, TrailerLicensePlate = d.Plate, DocumentName = d.Name, FileType = d.FileType, DocumentType = d.Type, DocumentTypeTitle = d.TypeTitle,
-                FileSize = Convert.FromBase64String(DocData(d)).Length, UploadDate = s.Started.Date.AddDays(d.Days).AddHours(9)
+                FileSize = (Convert.FromBase64String(DocData(d)).Length + 1023) / 1024 /* kB, as the app shows it */, UploadDate = s.Started.Date.AddDays(d.Days).AddHours(9)
             }).ToArray();
         });
         Post<TrailerDokumentFileRequest>(app, s, "Trailerdokumente/GetTrailerDokumentFile", Tok.Any, (r, c) =>

@@ -7,8 +7,10 @@
 using System.Globalization;
 using Acr.UserDialogs;
 using Akavache;
+using CommunityToolkit.Mvvm.Messaging;
 using GalroVex.Mobile.App;
 using GalroVex.Mobile.App.Helpers;
+using GalroVex.Mobile.App.Helpers.Messages;
 
 namespace GalroVex.Host;
 
@@ -16,7 +18,8 @@ namespace GalroVex.Host;
 /// --api URL: Constants.BaseUrl (null keeps the app's); --data DIR: preferences, secure storage,
 /// files and caches, kept across starts; --location lat,lon: the phone's position (none: no fix);
 /// --gps on|off: location services; --permissions granted|denied: the user's answer to permission
-/// requests the host sees. Output: where the screen, dialogs and reports are written.
+/// requests the host sees; --link URL: the app is opened from that link (as Android hands it to
+/// Droid/LoadActivity). Output: where the screen, dialogs and reports are written.
 /// </summary>
 public sealed class HostOptions
 {
@@ -25,6 +28,7 @@ public sealed class HostOptions
     public Location Location { get; set; }
     public bool GpsEnabled { get; set; } = true;
     public bool PermissionsGranted { get; set; } = true;
+    public string Link { get; set; }
     public TextWriter Output { get; set; } = Console.Out;
 
     public static HostOptions Parse(string[] args)
@@ -43,6 +47,7 @@ public sealed class HostOptions
                     break;
                 case "--gps": options.GpsEnabled = value != "off"; break;
                 case "--permissions": options.PermissionsGranted = value != "denied"; break;
+                case "--link": options.Link = value; break;
                 default: throw new ArgumentException($"unknown option {args[i]}");
             }
         }
@@ -104,10 +109,38 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
 
     private void Launch()
     {
+        // A new process: no listener of an earlier app; LoadActivity sets the link state first.
+        WeakReferenceMessenger.Default.Reset();
+        // A new process: App's static state (who is signed in, support user, trucker id, ...) starts afresh.
+        foreach (var field in typeof(App).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
+            field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+        var appStatics = new System.Reflection.Emit.DynamicMethod("AppStatics", null, System.Type.EmptyTypes, typeof(App).Module, true);
+        var appIl = appStatics.GetILGenerator();
+        appIl.Emit(System.Reflection.Emit.OpCodes.Call, typeof(App).TypeInitializer!);
+        appIl.Emit(System.Reflection.Emit.OpCodes.Ret);
+        appStatics.Invoke(null, null);
+        // The map's platform part (MapWithClustersHandler on Android): a tap sent for a POI selects its pin.
+        WeakReferenceMessenger.Default.Register<Mobile.App.Helpers.Messages.TapOnPinItem>(this, (_, m) =>
+        {
+            if (App.PoisLocations?.Any(p => p.Title == m.Value) == true) WeakReferenceMessenger.Default.Send(new Mobile.App.Helpers.Messages.SelectPinOnMapItem(m.Value));
+        });
+        OpenLink(Options.Link);
         // MauiApplication.OnCreate: the app and its services.
         MauiApp = MauiProgram.CreateMauiApp(services => PlatformServices.Register(services, this));
         IPlatformApplication.Current = this;
         Application = Services.GetRequiredService<IApplication>();
+        // A new process also runs Upload's static constructor afresh (its repository, its documents refresh
+        // listener); reflection runs a type initializer only once, so it is called from IL.
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Upload).TypeHandle);
+        if (!WeakReferenceMessenger.Default.IsRegistered<Mobile.App.Helpers.Messages.OnUploadSuccededGpmDocumentsRefreshItem>(typeof(Upload)))
+        {
+            var rerun = new System.Reflection.Emit.DynamicMethod("UploadStatics", null, System.Type.EmptyTypes, typeof(Upload).Module, true);
+            var il = rerun.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(Upload).TypeInitializer!);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            rerun.Invoke(null, null);
+        }
+        ((Element)Application).Handler = new HostAppHandler(new MauiContext(Services));
         // MauiAppCompatActivity.OnCreate: the window; OnPostCreate: Created (the app's OnStart);
         // OnResume: Activated. Resumed is only sent on a restart after the activity was stopped.
         Window = (Window)Application.CreateWindow(new ActivationState(new MauiContext(Services)));
@@ -131,6 +164,28 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
 
     /// <summary>Switches the phone's network on or off; Connectivity reports the change.</summary>
     public Task SetOnline(bool online) => Invoke(() => Network.Set(online));
+
+    /// <summary>
+    /// What Droid/LoadActivity does with a link Android hands it (its verified filters), or with a
+    /// plain launch (null): sets the app's guest-link state and tells the running app. Links outside
+    /// the filters open in the browser.
+    /// </summary>
+    public void OpenLink(string url)
+    {
+        var uri = url == null ? null : new Uri(url);
+        if (uri != null && (uri.Host != "secure.freight-portal.example" || uri.AbsolutePath is not ("/guest/loads" or "/en/public/HashLandingpage")))
+        {
+            Report($"[browser] {url}");
+            return;
+        }
+        var hash = uri == null ? null : System.Web.HttpUtility.ParseQueryString(uri.Query)["hash"];
+        App.IsGuestLoginSession = uri != null;
+        App.Hash = hash;
+        if (uri == null) return;
+        App.HashLinkLandingPageUrl = url[..^hash.Length];
+        App.HashLinkType = uri.AbsolutePath == "/guest/loads" ? DeepLinkType.Transport : DeepLinkType.RegistrationEmail;
+        WeakReferenceMessenger.Default.Send(new GuestLoginMessageItem("GuestLogin"));
+    }
 
     public Task<string> Show() => Invoke(() =>
     {
@@ -199,7 +254,7 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
 
     public Task Invoke(Action work) => Invoke(() => { work(); return true; });
 
-    /// <summary>Runs one command line: show, tap N, type N text, back, wait; false for quit or the end of input.</summary>
+    /// <summary>Runs one command line: show, tap N, type N text, back, wait, link URL; false for quit or the end of input.</summary>
     public async Task<bool> Execute(string line)
     {
         var words = (line ?? "quit").Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -212,8 +267,9 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
             case "tap": await Tap(Number()); break;
             case "type": await Type(Number(), words.Length > 2 ? words[2] : ""); break;
             case "back": await Back(); break;
+            case "link": await Invoke(() => OpenLink(words.Length > 1 ? words[1] : null)); break;
             case "wait": await Wait(TimeSpan.FromSeconds(30)); break;
-            default: Print("commands: show | tap N | type N text | back | wait | quit"); break;
+            default: Print("commands: show | tap N | type N text | back | wait | link URL | quit"); break;
         }
         return true;
     }

@@ -194,8 +194,9 @@ internal sealed class HostMediaPicker(AndroidHost host) : IMediaPicker
             host.Report($"[{what}] no such file: {path}");
             return null;
         }
-        // Android hands the app a copy in its cache folder.
-        var copy = Path.Combine(FileSystem.CacheDirectory, $"{Guid.NewGuid():N}{Path.GetExtension(path)}");
+        // Android hands the app a copy in a folder of its own under the cache folder.
+        var copy = Path.Combine(FileSystem.CacheDirectory, "essentials", $"{Guid.NewGuid():N}", Path.GetFileName(path));
+        Directory.CreateDirectory(Path.GetDirectoryName(copy));
         File.Copy(path, copy);
         return new FileResult(copy);
     }

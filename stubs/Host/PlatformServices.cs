@@ -13,9 +13,40 @@ internal static class PlatformServices
     public static void Register(IServiceCollection services, AndroidHost host)
     {
         services.AddSingleton<IScanFlowService>(new UnlicensedScanFlow());
+        services.AddSingleton(new HostLocationService(host)); // MainActivity.OnCreate starts Droid.LocationService
+        services.AddSingleton<Microsoft.Maui.Animations.ITicker>(new HostTicker(host.Dispatcher));
         var phone = new HostPlatformServices(host);
         foreach (var service in typeof(HostPlatformServices).GetInterfaces()) services.AddSingleton(service, phone);
     }
+}
+
+/// <summary>Android's Choreographer: animation frames (60 a second) on the main thread.</summary>
+internal sealed class HostTicker(HostDispatcher dispatcher) : Microsoft.Maui.Animations.Ticker
+{
+    private IDispatcherTimer _timer;
+    public override bool IsRunning => _timer != null;
+
+    public override void Start()
+    {
+        if (_timer != null) return;
+        _timer = dispatcher.CreateTimer();
+        _timer.Interval = TimeSpan.FromMilliseconds(16);
+        _timer.Tick += (_, _) => Fire?.Invoke();
+        _timer.Start();
+    }
+
+    public override void Stop()
+    {
+        _timer?.Stop();
+        _timer = null;
+    }
+}
+
+/// <summary>The platform side of the app: gives its pages the MAUI context (e.g. the animation manager).</summary>
+internal sealed class HostAppHandler : Microsoft.Maui.Handlers.ElementHandler<IElement, object>
+{
+    public HostAppHandler(IMauiContext context) : base(new PropertyMapper<IElement>()) => SetMauiContext(context);
+    protected override object CreatePlatformElement() => new();
 }
 
 /// <summary>Thrown by the document scanner when it is used without a valid licence.</summary>

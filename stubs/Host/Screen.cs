@@ -6,6 +6,7 @@
 using System.Collections;
 using System.Reflection;
 using System.Text;
+using CommunityToolkit.Mvvm.Messaging;
 
 namespace GalroVex.Host;
 
@@ -91,6 +92,13 @@ internal sealed class Screen
                         SelectionMode.Multiple => () => { if (!selectable.SelectedItems.Remove(item)) selectable.SelectedItems.Add(item); },
                         _ => null,
                     });
+                return;
+            case Microsoft.Maui.Controls.Maps.Map map:
+                // The pins the Android map handler draws from ItemsSource; tapping one selects it as a marker click does.
+                Line(depth, "map");
+                foreach (var pin in map.ItemsSource?.OfType<GalroVex.Mobile.App.Models.PoisLocation>() ?? [])
+                    Add(depth + 1, FormattableString.Invariant($"pin {pin.Icon} {pin.Position.Latitude},{pin.Position.Longitude}"), map,
+                        () => WeakReferenceMessenger.Default.Send(new GalroVex.Mobile.App.Helpers.Messages.SelectPinOnMapItem(pin.Title)));
                 return;
             case ListView list:
                 Items(depth, list, list.ItemsSource, list.IsGroupingEnabled, list.ItemTemplate, list.GroupHeaderTemplate, list.Header, null,

@@ -95,9 +95,12 @@ public partial class SettingsRepository : ISettingsRepository
     public async Task<DocumentUpload> GetDocumentForUpload()
     {
         var documentUploads = await BlobCache.UserAccount.GetOrCreateObject<Queue<DocumentUpload>>(DocumentUploadQueueKey, () => null) ?? new Queue<DocumentUpload>();
-        // Returns the oldest queued upload without removing it; callers get null when the queue is
-        // empty or was never stored.
-        return documentUploads.FirstOrDefault();
+        // Takes the oldest queued upload off the queue (a failed upload is queued again by the
+        // failure handlers); callers get null when the queue is empty or was never stored.
+        if (!documentUploads.TryDequeue(out var next))
+            return null;
+        await BlobCache.UserAccount.InsertObject(DocumentUploadQueueKey, documentUploads);
+        return next;
     }
 
     public async Task SetDocumentForUpload(DocumentUpload document)
@@ -226,6 +229,8 @@ public partial class SettingsRepository : ISettingsRepository
         // Same read-append-write pattern as the upload queue: the whole queue is replaced on every
         // call, so overlapping calls can lose an entry.
         var zalnorioActivityRequests = await BlobCache.UserAccount.GetOrCreateObject<Queue<ZalnorioActivityRequest>>(TruckerBonusActivityQueueKey, () => null) ?? new Queue<ZalnorioActivityRequest>();
+        // A queued request is a retry: its replay carries the X-Retry-Number header.
+        zalnorioActivityRequest.RetryNumber += 1;
         zalnorioActivityRequests.Enqueue(zalnorioActivityRequest);
         await BlobCache.UserAccount.InsertObject(TruckerBonusActivityQueueKey, zalnorioActivityRequests);
     }
@@ -233,8 +238,12 @@ public partial class SettingsRepository : ISettingsRepository
     public async Task<ZalnorioActivityRequest> GetTruckerBonusActivity()
     {
         var zalnorioActivityRequests = await BlobCache.UserAccount.GetOrCreateObject<Queue<ZalnorioActivityRequest>>(TruckerBonusActivityQueueKey, () => null) ?? new Queue<ZalnorioActivityRequest>();
-        // Peeks at the oldest queued activity without removing it; null when nothing is queued.
-        return zalnorioActivityRequests.FirstOrDefault();
+        // Takes the oldest queued activity off the queue (a failed replay is queued again by
+        // RetryTruckerBonusActivity); null when nothing is queued.
+        if (!zalnorioActivityRequests.TryDequeue(out var next))
+            return null;
+        await BlobCache.UserAccount.InsertObject(TruckerBonusActivityQueueKey, zalnorioActivityRequests);
+        return next;
     }
 
     #endregion

@@ -24,13 +24,14 @@ namespace GalroVex.Mobile.App.Helpers;
 
 public static class BonusProgramHelpers
 {
-    private static readonly ISettingsRepository _settingsRepository =
+    // Resolved on each use from the running app's services (a restarted app has new ones).
+    private static ISettingsRepository _settingsRepository =>
         App.ServiceProvider.GetService(typeof(ISettingsRepository)) as SettingsRepository;
 
-    private static readonly IZalnorioTbsService _zalnorioTbsService =
+    private static IZalnorioTbsService _zalnorioTbsService =>
         App.ServiceProvider.GetService(typeof(IZalnorioTbsService)) as ZalnorioTbsService;
 
-    private static readonly IZalnorioTrsService _zalnorioTrsService =
+    private static IZalnorioTrsService _zalnorioTrsService =>
         App.ServiceProvider.GetService(typeof(IZalnorioTrsService)) as ZalnorioTrsService;
 
     /// <summary>
@@ -545,8 +546,8 @@ public static class BonusProgramHelpers
             catch (Exception e)
             {
                 // A Conflict is not stored again here, so it leaves the queue. Other failures are
-                // stored again and taken up on a later pass.
-                await RetryTruckerBonusActivity(request, e);
+                // stored again and taken up on the next timer pass.
+                if (await RetryTruckerBonusActivity(request, e)) IsCreating = false;
             }
         }
     }

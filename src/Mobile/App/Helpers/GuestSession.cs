@@ -18,15 +18,16 @@ namespace GalroVex.Mobile.App.Helpers
     /// </summary>
     public static class GuestSession
     {
-        private static readonly ITransportsOverviewService _transportsOverviewService =
+        // Resolved on each use, so they always belong to the running app's services.
+        private static ITransportsOverviewService _transportsOverviewService =>
             App.ServiceProvider.GetService(typeof(ITransportsOverviewService)) as TransportsOverviewService;
-        private static readonly ISettingsRepository _settingsRepository =
+        private static ISettingsRepository _settingsRepository =>
             App.ServiceProvider.GetService(typeof(ISettingsRepository)) as SettingsRepository;
-        private static readonly ITransportsOverviewRepository _transportsOverviewRepository =
+        private static ITransportsOverviewRepository _transportsOverviewRepository =>
             App.ServiceProvider.GetService(typeof(ITransportsOverviewRepository)) as TransportsOverviewRepository;
-        private static readonly IAuthenticationService _authenticationService =
+        private static IAuthenticationService _authenticationService =>
             App.ServiceProvider.GetService(typeof(IAuthenticationService)) as AuthenticationService;
-        private static readonly ITermsOfUseService _termsOfUseService = 
+        private static ITermsOfUseService _termsOfUseService => 
             App.ServiceProvider.GetService(typeof(ITermsOfUseService)) as TermsOfUseService;
 
         /// <summary>

@@ -85,8 +85,8 @@ public static class Upload
 
             var nextDocumentForUpload = await _settingsRepository.GetDocumentForUpload();
 
-            // Types with no branch here are fetched again on the next pass; the loop continues
-            // only while items remain or a failure stops it.
+            // The document is off the queue now: types with no branch here are dropped; the loop
+            // continues only while items remain or a failure stops it.
             if (nextDocumentForUpload.DocumentUploadType == DocumentUploadType.IDdocuments)
             {
                 await UploadDataGpmDocuments(nextDocumentForUpload);
@@ -229,15 +229,19 @@ public static class Upload
     }
     
     /// <summary>
-    /// Transport failures do not stop the loop. They only log an analytics event for trailer checks
-    /// that have no LeistungsId.
+    /// As for GPM documents, stops the drain loop and puts the failed document back into the queue
+    /// for the next run; logs an analytics event for trailer checks that have no LeistungsId.
     /// </summary>
     private static void OnUploadFailedTransportsDocuments(object arg1, EventArgsDocumentUpload e, Exception arg3)
     {
+        Upload.IsUploading = false;
+
         var documentUpload = e.DocumentUpload;
         if (documentUpload is null) {
             return;
         }
+
+        _settingsRepository.SetDocumentForUpload(documentUpload);
             
         if(documentUpload.DocumentUploadType == DocumentUploadType.TransportsTrailerCheck || documentUpload.DocumentUploadType == DocumentUploadType.TransportsTrailerCheckVoluntary) 
         {

@@ -76,7 +76,7 @@ namespace GalroVex.Mobile.App.PageModels.Transports
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                await this.CoreMethods.PopPageModel();
+                await this.CoreMethods.PopPageModel(true, false);
             });
         }
 
@@ -99,7 +99,7 @@ namespace GalroVex.Mobile.App.PageModels.Transports
                 // Reset the app survey response
                 App.AppSurveyResponse = null;
 
-                await this.CoreMethods.PopPageModel();
+                await this.CoreMethods.PopPageModel(true, false);
 
                 // Runs only after the pop has finished; an exception earlier in the block would
                 // skip it and leave the busy UI on.

@@ -368,7 +368,7 @@ namespace GalroVex.Mobile.App.PageModels
                             OkText = TranslationsService.Translate("ok", false),
                         };
 
-                        await CoreMethods.PushPageModel<PopupBasePageModel>(popupConfig);
+                        await CoreMethods.PushPageModel<PopupBasePageModel>(popupConfig, true);
                     }
                 }
             }
@@ -764,7 +764,7 @@ namespace GalroVex.Mobile.App.PageModels
                         // has appeared and initialised it.
                         if (_connectionFailurePopupConfig == null) InitConnectionFailurePopupConfig();
 
-                        await CoreMethods.PushPageModel<PopupBasePageModel>(_connectionFailurePopupConfig);
+                        await CoreMethods.PushPageModel<PopupBasePageModel>(_connectionFailurePopupConfig, true);
                     }
                     return;
                 }
@@ -801,7 +801,7 @@ namespace GalroVex.Mobile.App.PageModels
                             Title = TranslationsService.Translate("login_fehler", false),
                             Content = TranslationsService.Translate("service_fehler_bitte_erneut", false),
                             OkText = TranslationsService.Translate("ok", false),
-                        });
+                        }, true);
                     }
                 }
             }
@@ -818,7 +818,7 @@ namespace GalroVex.Mobile.App.PageModels
                 {
                     if (_connectionFailurePopupConfig == null) InitConnectionFailurePopupConfig();
 
-                    await CoreMethods.PushPageModel<PopupBasePageModel>(_connectionFailurePopupConfig);
+                    await CoreMethods.PushPageModel<PopupBasePageModel>(_connectionFailurePopupConfig, true);
                 }
                 return;
             }
@@ -835,7 +835,7 @@ namespace GalroVex.Mobile.App.PageModels
                     {
                         // This uses the config built in ViewAppearingInitialization; on a view
                         // that has not appeared yet it is still null.
-                        await CoreMethods.PushPageModel<PopupBasePageModel>(_connectionTrustPopupConfig);
+                        await CoreMethods.PushPageModel<PopupBasePageModel>(_connectionTrustPopupConfig, true);
                     }
                     return;
                 }
@@ -844,7 +844,7 @@ namespace GalroVex.Mobile.App.PageModels
                 {
                     if (showPopup)
                     {
-                        await CoreMethods.PushPageModel<PopupBasePageModel>(_connectionTrustPopupConfig);
+                        await CoreMethods.PushPageModel<PopupBasePageModel>(_connectionTrustPopupConfig, true);
                     }
                     return;
                 }
@@ -861,7 +861,7 @@ namespace GalroVex.Mobile.App.PageModels
                         Title = TranslationsService.Translate("login_fehler", false),
                         Content = TranslationsService.Translate("service_fehler_bitte_erneut", false),
                         OkText = TranslationsService.Translate("ok", false),
-                    });
+                    }, true);
                 }
                 catch (Exception innerException)
                 {
@@ -911,7 +911,7 @@ namespace GalroVex.Mobile.App.PageModels
 
             if (exceptionType == ErrorType.VersionMismatch)
             {
-                await CoreMethods.PushPageModel<PopupBasePageModel>(_version);
+                await CoreMethods.PushPageModel<PopupBasePageModel>(_version, true);
             }
 
             if (exceptionType == ErrorType.PartnerNumber)
@@ -943,7 +943,7 @@ namespace GalroVex.Mobile.App.PageModels
                     CancelVisible = false,
                 };
 
-                await CoreMethods.PushPageModel<PopupBasePageModel>(modelPopup);
+                await CoreMethods.PushPageModel<PopupBasePageModel>(modelPopup, true);
             }
 
             if (exceptionType == ErrorType.ApplyForLoad)
@@ -956,7 +956,7 @@ namespace GalroVex.Mobile.App.PageModels
                     CancelVisible = false,
                 };
 
-                await CoreMethods.PushPageModel<PopupBasePageModel>(modelPopup);
+                await CoreMethods.PushPageModel<PopupBasePageModel>(modelPopup, true);
             }
 
             if (exceptionType == ErrorType.Keycloak)
@@ -1058,7 +1058,7 @@ namespace GalroVex.Mobile.App.PageModels
                 CancelVisible = false
             };
 
-            await CoreMethods.PushPageModel<PopupBasePageModel>(popupConfig);
+            await CoreMethods.PushPageModel<PopupBasePageModel>(popupConfig, true);
         }
         
         public async Task ShowErrorMessage2(string errorText)
@@ -1071,7 +1071,7 @@ namespace GalroVex.Mobile.App.PageModels
                 CancelVisible = false
             };
 
-            await CoreMethods.PushPageModel<PopupBasePageModel>(popupConfig);
+            await CoreMethods.PushPageModel<PopupBasePageModel>(popupConfig, true);
         }
 
         public async Task ShowKeycloakErrorMessage(string title, string text)
@@ -1084,7 +1084,7 @@ namespace GalroVex.Mobile.App.PageModels
                 CancelVisible = false
             };
 
-            await CoreMethods.PushPageModel<PopupBasePageModel>(popupConfig);
+            await CoreMethods.PushPageModel<PopupBasePageModel>(popupConfig, true);
         }
 
         public async Task ShowServiceErrorTryAgain()
@@ -1097,7 +1097,7 @@ namespace GalroVex.Mobile.App.PageModels
                 CancelVisible = false,
             };
 
-            await CoreMethods.PushPageModel<PopupBasePageModel>(modelPopup);
+            await CoreMethods.PushPageModel<PopupBasePageModel>(modelPopup, true);
         }
 
         /// <summary>

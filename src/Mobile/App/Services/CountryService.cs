@@ -124,13 +124,13 @@ public class CountryService : ICountryService
     }
 
     /// <summary>
-    /// Cached per selected language. An empty cached list counts as a miss and triggers a fetch, so
-    /// an empty server result is fetched again on every call.
+    /// Cached per selected language. An empty or missing cached list (null for another language)
+    /// counts as a miss and triggers a fetch, so an empty server result is fetched again on every call.
     /// </summary>
     public async Task<Country[]> GetAllCountries()
     {
         var currentCountries = await _settingsRepository.GetCountries(await _languageService.GetCurrentSelectedLanguage());
-        if (currentCountries.Any())
+        if (currentCountries?.Any() == true)
         {
             return currentCountries;
         }
@@ -152,7 +152,7 @@ public class CountryService : ICountryService
     /// </summary>
     public async Task<Queue<Country>> GetLastUsedCountries()
     {
-        var result = await _settingsRepository.GetLastUsedCountries();
+        var result = await _settingsRepository.GetLastUsedCountries() ?? new Queue<Country>();
         return new Queue<Country>((await GetAllCountries()).AsEnumerable().Where(x => result.Any(y => y.CountryLkwCode == x.CountryLkwCode)));
     }
 

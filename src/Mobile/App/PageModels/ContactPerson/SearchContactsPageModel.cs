@@ -535,9 +535,10 @@ namespace GalroVex.Mobile.App.PageModels.ContactPerson
                 PrepareServiceCallUi();
 
                 var savedContacts = await _contactService.GetUserRelationContacts();
-                // HasContacts is set before the list is built. It feeds CheckAnimationVisible, but
-                // AnimationVisible is only recomputed when a tab visibility changes, not here.
+                // HasContacts is set before the list is built. It feeds CheckAnimationVisible, so
+                // the empty state follows the reloaded list (e.g. after the last route was deleted).
                 HasContacts = savedContacts.Length != 0;
+                AnimationVisible = CheckAnimationVisible();
                 await InitializeContactsList(savedContacts);
             }
             catch (Exception ex)

@@ -31,7 +31,7 @@ public class GpmChangePasswordPageModel : BasePageModel
     private string _newPasswordLabelText;
     private string _newPasswordPlaceholder;
     private Color _newPasswordPlaceholderColor = Colors.PlaceholderText;
-    private string _newPassword;
+    private string _newPassword = string.Empty;
     private Color _newPasswordColor = Colors.TextPrimary;
     private string _repeatPasswordLabelText;
     private string _repeatPasswordPlaceholder;
@@ -398,8 +398,8 @@ public class GpmChangePasswordPageModel : BasePageModel
     }
 
     /// <summary>
-    /// These three rules throw if NewPassword is null; they are read only after NewPassword has
-    /// been given a value.
+    /// NewPassword starts empty, so these rules can be read before it is typed (the current
+    /// password is usually typed first).
     /// </summary>
     public bool IsSecurityRule1 => this.NewPassword.Length >= 8;
 

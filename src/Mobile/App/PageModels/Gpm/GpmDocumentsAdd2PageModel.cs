@@ -456,7 +456,7 @@ public class GpmDocumentsAdd2PageModel : BasePageModel
 
             var images = await App.ServiceProvider.GetService<ICompressImagesService>().Compress(new[] { _photoPath });
 
-            await _gpmService.PostGpmDocument(new GpmUserDocumentsPostRequest
+            var request = new GpmUserDocumentsPostRequest
             {
                 DokumentName = $"{_documentType}_{DateTime.Now:yyyy-MM-dd}.jpg",
                 DokumentFile = images.First(),
@@ -467,13 +467,15 @@ public class GpmDocumentsAdd2PageModel : BasePageModel
                     IssuedOnDate = _issuedOnDate.Value.ToString("yyyy-MM-dd"),
                     ExpiryDate = _validUntilDate.Value.ToString("yyyy-MM-dd")
                 }
-            });
+            };
 
             App.Firebase.LogEvent(Analytics.EventWGSAddNewId);
 
-            // Back past step 1 to the document list, which shows the queued upload as pending.
+            // Back past step 1 to the document list first, so that the list is on top when the
+            // upload's refresh arrives: it shows the queued upload as pending, then as uploaded.
             await CoreMethods.PopPageModel();
             await PreviousPageModel.CoreMethods.PopPageModel();
+            await _gpmService.PostGpmDocument(request);
         }
         catch (Exception e)
         {

@@ -155,7 +155,12 @@ namespace GalroVex.Mobile.App.PageModels.Loads
                 Icon = icon,
                 DashboardCellColor = color,
                 UiTestAutomationId = titleKey,
-                AddCommand = new Command(async () => await CoreMethods.SwitchSelectedRootPageModel<T>())
+                AddCommand = new Command(async () =>
+                {
+                    // As from the side menu, the POI page loads its map when it appears.
+                    App.IsPoisMapFirstLoad |= titleKey == "nuetzliche_pois";
+                    await CoreMethods.SwitchSelectedRootPageModel<T>();
+                })
             };
         }
     }

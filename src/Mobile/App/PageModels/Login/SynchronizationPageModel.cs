@@ -203,13 +203,11 @@ namespace GalroVex.Mobile.App.PageModels.Login
 
                 if (isMaintenanceActive)
                 {
-                    // The user read here may be null when nobody is logged in, and
-                    // MasterDetailInit would then fail when the command runs.
                     NextCommand = new Command(() =>
                     {
                         MainThread.BeginInvokeOnMainThread(() =>
                         {
-                            user.MasterDetailInit();
+                            App.RegisterNavigationContainer<MaintanancePageModel>();
                             IsMaintenance = true;
                         });
                     });

@@ -310,14 +310,13 @@ namespace GalroVex.Mobile.App.PageModels.Transports
         }
 
         /// <summary>
-        /// Pops whatever page is on top when the queued action runs; the navigation methods rely on
-        /// it removing this menu.
+        /// Pops this menu (pushed modally); the navigation methods rely on it removing this menu.
         /// </summary>
         private void Close()
         {
             MainThread.BeginInvokeOnMainThread(async () =>
             {
-                await this.CoreMethods.PopPageModel();
+                await this.CoreMethods.PopPageModel(true);
             });
         }
         #endregion

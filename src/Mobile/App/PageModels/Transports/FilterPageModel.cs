@@ -737,7 +737,7 @@ namespace GalroVex.Mobile.App.PageModels.Transports
 			base.Init(initData);
 
 			// Everything after this await is applied only once the stored filter is available.
-			_transportsFilter = await _settingsRepository.GetTransportsFilter();
+			_transportsFilter = await _settingsRepository.GetTransportsFilter() ?? new LeistungenFilter();
 
 			// Values go through the public setters so each change notifies its bindings and, for
 			// switches, its icon.

@@ -74,7 +74,7 @@ public class SelectCountryPage : TemplatedBasePage
             BackgroundColor = Colors.BackgroundDark,
         };
 
-        list.SetBinding(ItemsView.ItemsSourceProperty,
+        list.SetBinding(ListView.ItemsSourceProperty,
                         nameof(SelectCountryPageModel.ListItems));
 
         list.SetBinding(ItemTapped.CommandProperty,

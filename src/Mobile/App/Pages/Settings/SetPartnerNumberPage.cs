@@ -20,7 +20,7 @@ public class SetPartnerNumberPage : TemplatedBasePage
             RowHeight = 96
         };
 
-        list.SetBinding(ItemsView.ItemsSourceProperty,
+        list.SetBinding(ListView.ItemsSourceProperty,
                nameof(PageModels.Settings.SetPartnerNumberPageModel.ListItems));
 
         list.SetBinding(ItemTapped.CommandProperty,

@@ -19,7 +19,7 @@ public class SettingsPage : TemplatedBasePage
             SeparatorVisibility = SeparatorVisibility.None
         };
 
-        list.SetBinding(ItemsView.ItemsSourceProperty,
+        list.SetBinding(ItemsView<Cell>.ItemsSourceProperty,
                nameof(PageModels.Settings.SettingsPageModel.ListItems));
 
         list.SetBinding(ItemTapped.CommandProperty,

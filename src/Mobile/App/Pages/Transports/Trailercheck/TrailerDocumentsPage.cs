@@ -22,7 +22,7 @@ public class TrailerDocumentsPage : TemplatedBasePage
             ItemTemplate = new DataTemplate(typeof(NavigationFleetDocumentCellView)),
             IsPullToRefreshEnabled = true,
         };
-        listView.SetBinding(ItemsView.ItemsSourceProperty,
+        listView.SetBinding(ListView.ItemsSourceProperty,
                             nameof(TrailerDocumentsPageModel.ListItems));
         listView.SetBinding(ItemTapped.CommandProperty,
                             nameof(TrailerDocumentsPageModel.ItemTappedCommand));
