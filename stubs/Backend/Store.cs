@@ -1,4 +1,4 @@
-// Stand-in for the app's backend server: the in-memory state, loaded from seed.json at start.
+// Stand-in for the app's backend server: the in-memory state, loaded from seed.json (and translations.json) at start.
 // Tests read and change it through BackendStore.Current (or Program.Store(app)).
 using System.Security.Cryptography;
 using System.Text;
@@ -188,6 +188,11 @@ public class BackendStore
         s.Rewards = j["bonus"]["rewards"].ToObject<Dictionary<string, int>>();
         s.MonthlyLimit = (int)j["bonus"]["monthlyLimit"];
         s.Translations = Get<Dictionary<string, Dictionary<string, string>>>("translations");
+        // UI texts the seed lacks come from translations.json beside seed.json; the seed's text wins.
+        var more = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)) ?? "", "translations.json");
+        if (File.Exists(more))
+            foreach (var (lang, texts) in JObject.Parse(File.ReadAllText(more)).ToObject<Dictionary<string, Dictionary<string, string>>>())
+                foreach (var (key, text) in texts) (s.Translations.TryGetValue(lang, out var d) ? d : s.Translations[lang] = new()).TryAdd(key, text);
         foreach (var t in j["transports"]) s.Transports.Add(s.BuildTransport(t));
         return s;
     }

@@ -1,9 +1,11 @@
 using System.Windows.Input;
 using GalroVex.Backend;
 using GalroVex.Host;
+using GalroVex.Mobile.App.Interfaces.Services;
 using GalroVex.Mobile.App.PageModels.Login;
 using GalroVex.Mobile.App.PageModels.PrivacyPolicy;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -68,6 +70,9 @@ namespace GalroVex.Tests
             await Host.Invoke(() => command.Execute(parameter));
             await Host.Wait();
         }
+
+        /// <summary>The text the app shows for a translation key.</summary>
+        public string Text(string key) => Host.Services.GetRequiredService<ITranslationService>().Translate(key);
 
         /// <summary>Answers the next dialog (a button number or text, or a date).</summary>
         public void Answer(string line) => Host.Input.Add(line);

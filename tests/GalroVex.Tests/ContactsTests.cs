@@ -33,7 +33,7 @@ namespace GalroVex.Tests
             Assert.Contains("[dialer] +49 89 5550101", app.Host.Reports);
             Assert.Contains(app.Host.Reports, r => r.StartsWith("[email] to lena.hofer@dispatch.example"));
             Assert.Contains(app.Host.Reports, r => r.StartsWith("[contacts] saved Lena Hofer, phone +49 89 5550101"));
-            Assert.Contains("[toast] kontakt_gespeichert", app.Output);
+            Assert.Contains("[toast] " + app.Text("kontakt_gespeichert"), app.Output);
 
             // The picker now offers the chosen countries under "last used".
             await app.Host.Back();

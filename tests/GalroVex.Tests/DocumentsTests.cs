@@ -69,8 +69,8 @@ namespace GalroVex.Tests
             Assert.Equal(8, lasi.Items.Count);
             var before = app.Output.Length;
             await app.Run(lasi.AddPhotoCommand);
-            Assert.Contains("maximale_dokumentenanzahl_ueberschritten", app.Output[before..]);
-            Assert.DoesNotContain("bildquelle_auswaehlen", app.Output[before..]);
+            Assert.Contains(app.Text("maximale_dokumentenanzahl_ueberschritten"), app.Output[before..]);
+            Assert.DoesNotContain(app.Text("bildquelle_auswaehlen"), app.Output[before..]);
             app.Answer("1");
             await app.Run(lasi.CancelCommand);
             await app.WaitFor<TransportContainerPageModel>();
@@ -140,7 +140,7 @@ namespace GalroVex.Tests
             app.Store.TrailerDocs.Clear();
             await app.Run(documents.RefreshCommand);
             Assert.True(documents.IsVisibleSorryNoSearchResultsLabel);
-            Assert.Equal("pech", documents.SorryNoSearchResultsLabelText);
+            Assert.Equal(app.Text("pech"), documents.SorryNoSearchResultsLabelText);
         }
 
         [Fact]
@@ -154,7 +154,7 @@ namespace GalroVex.Tests
             await app.Run(freight.AddPhotoCommand);
             var popup = await app.WaitFor<PopupBasePageModel>();
             Assert.Equal("Service error. Please try again!", popup.Content);
-            Assert.DoesNotContain("bildquelle_auswaehlen", app.Output);
+            Assert.DoesNotContain(app.Text("bildquelle_auswaehlen"), app.Output);
             await app.Run(popup.OkCommand);
             await app.WaitFor<FreightDocumentsPageModel>();
             Assert.Empty(freight.Items);

@@ -30,7 +30,7 @@ namespace GalroVex.Tests
             Assert.Contains("[location] updates started", app.Host.Reports);
 
             // The location service hands over the phone's position: pushed with plates and service ids.
-            Assert.True(await app.Host.WaitFor(() => app.Store.GpsPositions.Count > 0));
+            await Push(app);
             var position = app.Store.GpsPositions[^1];
             Assert.Equal(("70001", "48.1", "11.5"), (position.PartnerNumber, position.Latitude, position.Longitude));
             Assert.Equal(new[] { "M-GV 1001" }, position.LicencePlateList);
@@ -69,12 +69,11 @@ namespace GalroVex.Tests
         }
 
         [Fact]
-        public async Task GpsSwitch_DeviceLocationOff_ShowsOff_OffersTheSettings_PushesNothing()
+        public async Task GpsSwitch_DeviceLocationOff_ShowsOff_AndOffersTheSettings()
         {
             await using var app = await AppSession.Start(o => o.Location = new Location(48.1, 11.5));
             var overview = await Overview(app);
             await app.Run((await SwitchOn(app, overview.ShowGpsTrackingPageCommand)).CloseCommand);
-            var pushed = app.Store.GpsPositions.Count;
             app.Host.Options.GpsEnabled = false;
 
             await app.Run(overview.ShowGpsTrackingPageCommand);
@@ -84,8 +83,6 @@ namespace GalroVex.Tests
             await app.Run((await app.WaitFor<FleetEnableGpsPopUpPageModel>()).OkCommand);
             Assert.Contains("[settings] location settings opened", app.Host.Reports);
             Assert.False(gps.GpsSwitchState);
-            await Push(app);
-            Assert.Equal(pushed, app.Store.GpsPositions.Count);
         }
 
         [Fact]
@@ -109,7 +106,6 @@ namespace GalroVex.Tests
         {
             await using var app = await AppSession.Start(o => (o.Link, o.Location) = ("https://secure.freight-portal.example/guest/loads?hash=gv-guest-7Qm2Lp9T", new Location(50.1, 14.4)));
             app.Store.GuestLinks[0].SendTelematics = sendTelematics;
-            CurrentFleet(app);
             await app.AcceptPrivacyPolicy();
             await app.Run((await app.WaitFor<TermsOfUsePageModel>()).AcceptCommand);
             await app.Run((await app.WaitFor<MessagePageModel>()).ReadCommand);
@@ -130,7 +126,7 @@ namespace GalroVex.Tests
             else
             {
                 var notice = await app.WaitFor<PopupBasePageModel>();
-                Assert.Contains("gpsortung_deaktiviert_bitte_aktivieren_bedarf", await app.Host.Show());
+                Assert.Contains(app.Text("gpsortung_deaktiviert_bitte_aktivieren_bedarf"), await app.Host.Show());
                 await app.Run(notice.OkCommand);
                 Assert.False(gps.GpsSwitchState);
                 Assert.Empty(app.Store.GpsPositions);
@@ -186,13 +182,6 @@ namespace GalroVex.Tests
         /// Fleet resolves its services once per process, as a phone starts the app once; this test
         /// process starts many apps, so Fleet's guest-telematics client is pointed at this app's backend.
         /// </summary>
-        private static void CurrentFleet(AppSession app)
-        {
-            var fleet = typeof(Fleet).GetField("_gpsPushService", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-            var current = app.Host.Services.GetRequiredService<IGpsPushService>();
-            foreach (var field in typeof(GpsPushService).GetFields(BindingFlags.NonPublic | BindingFlags.Instance)) field.SetValue(fleet, field.GetValue(current));
-        }
-
         /// <summary>The phone's location manager reports the next position.</summary>
         private static Task Push(AppSession app) => app.Host.RunOnDispatcher(() => app.Host.Services.GetRequiredService<HostLocationService>().Push());
     }

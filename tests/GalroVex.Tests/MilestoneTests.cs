@@ -158,7 +158,7 @@ namespace GalroVex.Tests
 
             Assert.False(md.IsAvailableMilestoneActionOpenIcon);
             Assert.Equal(("pencil", "reset_gray"), (md.MilestoneActionOpenIcon, md.MilestoneActionResetIcon));
-            var arrival = System.Text.RegularExpressions.Regex.Match(await app.Host.Show(), @"\[(\d+)\]\s+button ""ankunft_erfassen""");
+            var arrival = System.Text.RegularExpressions.Regex.Match(await app.Host.Show(), @"\[(\d+)\]\s+button """ + System.Text.RegularExpressions.Regex.Escape(app.Text("ankunft_erfassen")) + @"""");
             var refused = await Assert.ThrowsAsync<GalroVex.Host.HostException>(() => app.Host.Tap(int.Parse(arrival.Groups[1].Value)));
             Assert.Contains("disabled", refused.Message);
         }

@@ -23,8 +23,8 @@ namespace GalroVex.Tests
             var dashboard = await app.WaitFor<DashboardPageModel>();
             await app.Run(dashboard.SettingsCommand);
             var settings = await app.WaitFor<SettingsPageModel>();
-            Assert.True(await app.Host.WaitFor(() => settings.ListItems.Any(c => c.Title == title)));
-            await app.Run(settings.ListItems.Single(c => c.Title == title).ItemCommand);
+            Assert.True(await app.Host.WaitFor(() => settings.ListItems.Any(c => c.Title == app.Text(title))));
+            await app.Run(settings.ListItems.Single(c => c.Title == app.Text(title)).ItemCommand);
             var page = await app.WaitFor<T>();
             await app.Host.Wait();
             return page;
@@ -123,7 +123,7 @@ namespace GalroVex.Tests
         public async Task ChangePassword_CurrentTypedFirst_BackendStoresNewPassword_FormCleared()
         {
             await using var app = await AppSession.Start();
-            var page = await OpenFromSettings<GpmChangePasswordPageModel>(app, "Password");
+            var page = await OpenFromSettings<GpmChangePasswordPageModel>(app, "passwort");
             await app.Set(() => page.Password = AppSession.DriverPassword);
             await app.Set(() => page.NewPassword = "Lorry-2025");
             await app.Set(() => page.RepeatPassword = "Lorry-2025");
@@ -142,7 +142,7 @@ namespace GalroVex.Tests
         public async Task ChangePassword_SaveEnabledOnlyForCurrentAndStrongMatchingNewPassword()
         {
             await using var app = await AppSession.Start();
-            var page = await OpenFromSettings<GpmChangePasswordPageModel>(app, "Password");
+            var page = await OpenFromSettings<GpmChangePasswordPageModel>(app, "passwort");
             async Task<bool> Enabled(string current, string next, string repeat)
             {
                 await app.Set(() => (page.Password, page.NewPassword, page.RepeatPassword) = (current, next, repeat));
@@ -163,7 +163,7 @@ namespace GalroVex.Tests
         public async Task ChangePassword_WrongCurrentOrReusedPassword_ErrorBannerAndPasswordKept(string current, string next)
         {
             await using var app = await AppSession.Start();
-            var page = await OpenFromSettings<GpmChangePasswordPageModel>(app, "Password");
+            var page = await OpenFromSettings<GpmChangePasswordPageModel>(app, "passwort");
             await app.Set(() => (page.Password, page.NewPassword, page.RepeatPassword) = (current, next, next));
             await app.Run(page.SendButtonCommand);
 

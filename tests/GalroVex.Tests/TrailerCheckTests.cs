@@ -81,7 +81,7 @@ namespace GalroVex.Tests
 
             app.Answer("1");
             await app.Run(ok.AddPhotoCommand);
-            Assert.Contains("maximale_dokumentenanzahl_ueberschritten", app.Output);
+            Assert.Contains(app.Text("maximale_dokumentenanzahl_ueberschritten"), app.Output);
             Assert.Equal(4, ok.Items.Count);
             Assert.DoesNotContain(app.Store.Uploads, u => u.Kind == "Trailercheck");
         }
@@ -157,7 +157,7 @@ namespace GalroVex.Tests
             await app.Set(() => plate.LicensePlate = "xx 99 zz");
             await app.Run(plate.TransportsButtonCommand);
             Assert.Same(plate, app.Host.CurrentPageModel);
-            Assert.Contains("trailerkennzeichen_ist_nicht_vorhanden", await app.Host.Show());
+            Assert.Contains(app.Text("trailerkennzeichen_ist_nicht_vorhanden"), await app.Host.Show());
         }
 
         // ---- helpers: the user's way to the pages ----

@@ -22,21 +22,20 @@ namespace GalroVex.Mobile.App.Helpers
 {
     /// <summary>
     /// Static helper for location permission, GPS tracking and guest telematics checks; its
-    /// services are resolved once, when the class is first touched, so App.ServiceProvider must
-    /// already be built by then.
+    /// services are resolved from App.ServiceProvider on each use.
     /// </summary>
     public static class Fleet
     {
-        private static readonly ISettingsRepository _settingsRepository =
+        private static ISettingsRepository _settingsRepository =>
             App.ServiceProvider.GetService(typeof(ISettingsRepository)) as SettingsRepository;
-        private static readonly ILocationUpdateService _locationUpdateService =
+        private static ILocationUpdateService _locationUpdateService =>
             App.ServiceProvider.GetService(typeof(ILocationUpdateService)) as LocationUpdateService;
-        private static readonly ITranslationService _translationService =
+        private static ITranslationService _translationService =>
             App.ServiceProvider.GetService(typeof(ITranslationService)) as TranslationService;
-        private static readonly ITransportsOverviewRepository _transportsOverviewRepository =
+        private static ITransportsOverviewRepository _transportsOverviewRepository =>
             App.ServiceProvider.GetService(typeof(ITransportsOverviewRepository)) as TransportsOverviewRepository;
 
-        private static readonly IGpsPushService _gpsPushService =
+        private static IGpsPushService _gpsPushService =>
             App.ServiceProvider.GetService(typeof(IGpsPushService)) as GpsPushService;
         
         /// <summary>
