@@ -53,7 +53,7 @@ namespace GalroVex.Tests
             var sent = (LoadSecurityRequest)app.Store.Uploads.Single(u => u.Kind == "Lasi").Request;
             Assert.Equal("Two straps, edge protection", sent.Comment);
             Assert.Equal(new[] { 1, 2 }.Select(n => $"4711-0001_LASI_{DateTime.Now:yyyy-MM-dd}_{n}.jpg"), sent.Pictures.Select(p => p.Name));
-            Assert.NotNull(app.Store.Transport("L-1001").Story.TransportMeilensteine[0].LoadSecurity.Timestamp);
+            Assert.NotEqual(default, app.Store.Transport("L-1001").Story.TransportMeilensteine[0].LoadSecurity.Timestamp);
         }
 
         [Fact]
