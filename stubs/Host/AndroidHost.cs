@@ -114,11 +114,7 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
         // A new process: App's static state (who is signed in, support user, trucker id, ...) starts afresh.
         foreach (var field in typeof(App).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic).Where(f => !f.IsLiteral && !f.IsInitOnly))
             field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
-        var appStatics = new System.Reflection.Emit.DynamicMethod("AppStatics", null, System.Type.EmptyTypes, typeof(App).Module, true);
-        var appIl = appStatics.GetILGenerator();
-        appIl.Emit(System.Reflection.Emit.OpCodes.Call, typeof(App).TypeInitializer!);
-        appIl.Emit(System.Reflection.Emit.OpCodes.Ret);
-        appStatics.Invoke(null, null);
+        RunTypeInitializer(typeof(App));
         // The map's platform part (MapWithClustersHandler on Android): a tap sent for a POI selects its pin.
         WeakReferenceMessenger.Default.Register<Mobile.App.Helpers.Messages.TapOnPinItem>(this, (_, m) =>
         {
@@ -130,16 +126,10 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
         IPlatformApplication.Current = this;
         Application = Services.GetRequiredService<IApplication>();
         // A new process also runs Upload's static constructor afresh (its repository, its documents refresh
-        // listener); reflection runs a type initializer only once, so it is called from IL.
+        // listener).
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Upload).TypeHandle);
         if (!WeakReferenceMessenger.Default.IsRegistered<Mobile.App.Helpers.Messages.OnUploadSuccededGpmDocumentsRefreshItem>(typeof(Upload)))
-        {
-            var rerun = new System.Reflection.Emit.DynamicMethod("UploadStatics", null, System.Type.EmptyTypes, typeof(Upload).Module, true);
-            var il = rerun.GetILGenerator();
-            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(Upload).TypeInitializer!);
-            il.Emit(System.Reflection.Emit.OpCodes.Ret);
-            rerun.Invoke(null, null);
-        }
+            RunTypeInitializer(typeof(Upload));
         ((Element)Application).Handler = new HostAppHandler(new MauiContext(Services));
         // MauiAppCompatActivity.OnCreate: the window; OnPostCreate: Created (the app's OnStart);
         // OnResume: Activated. Resumed is only sent on a restart after the activity was stopped.
@@ -148,6 +138,16 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
         ((IWindow)Window).Activated();
         _activated = true;
         UpdateAppearing();
+    }
+
+    /// <summary>Runs a type's static initializer again; reflection runs one only once, so it is called from IL.</summary>
+    private static void RunTypeInitializer(Type type)
+    {
+        var rerun = new System.Reflection.Emit.DynamicMethod(type.Name + "Statics", null, System.Type.EmptyTypes, type.Module, true);
+        var il = rerun.GetILGenerator();
+        il.Emit(System.Reflection.Emit.OpCodes.Call, type.TypeInitializer!);
+        il.Emit(System.Reflection.Emit.OpCodes.Ret);
+        rerun.Invoke(null, null);
     }
 
     public void Print(string line)
