@@ -1,6 +1,8 @@
 // Stand-in for the Akavache library: a cache of JSON texts in memory, written through to one file
-// when a path is given.
+// when a path is given. Each operation is done at the call, and it completes asynchronously on the
+// task pool, as a persistent cache does, not inline on the caller's thread.
 using System.Reactive;
+using System.Reactive.Concurrency;
 using System.Reactive.Linq;
 using Newtonsoft.Json;
 
@@ -34,7 +36,7 @@ namespace Akavache
                 _entries[key] = new Entry { Json = json, Expires = absoluteExpiration };
                 Save();
             }
-            return Observable.Return(Unit.Default);
+            return Observable.Return(Unit.Default, TaskPoolScheduler.Default);
         }
 
         public IObservable<string> Get(string key)
@@ -45,13 +47,13 @@ namespace Akavache
                 {
                     if (entry.Expires == null || entry.Expires > DateTimeOffset.Now)
                     {
-                        return Observable.Return(entry.Json);
+                        return Observable.Return(entry.Json, TaskPoolScheduler.Default);
                     }
                     _entries.Remove(key);
                     Save();
                 }
             }
-            return Observable.Throw<string>(new KeyNotFoundException($"The given key '{key}' was not present in the cache."));
+            return Observable.Throw<string>(new KeyNotFoundException($"The given key '{key}' was not present in the cache."), TaskPoolScheduler.Default);
         }
 
         public IObservable<Unit> Invalidate(string key)
@@ -63,7 +65,7 @@ namespace Akavache
                     Save();
                 }
             }
-            return Observable.Return(Unit.Default);
+            return Observable.Return(Unit.Default, TaskPoolScheduler.Default);
         }
 
         private void Save()

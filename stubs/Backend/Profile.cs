@@ -161,8 +161,11 @@ public static partial class Program
     static void ConfirmMail(Ctx c, PendingEmail p)
     {
         p.Hash = Guid.NewGuid().ToString("N");
-        c.S.Outbox.Add(new Mail { To = p.NewEmail, At = c.Now, Subject = "Please confirm your new e-mail address",
-            Body = "https://secure.freight-portal.example/en/public/HashLandingpage?hash=" + p.Hash });
+        var mail = new Mail { To = p.NewEmail, At = c.Now, Subject = "Please confirm your new e-mail address",
+            Body = "https://secure.freight-portal.example/en/public/HashLandingpage?hash=" + p.Hash };
+        c.S.Outbox.Add(mail);
+        // The mail box: each mail sent is printed on the console.
+        Console.WriteLine($"[mail] {mail.At:yyyy-MM-dd HH:mm} to {mail.To}\nSubject: {mail.Subject}\n\n{mail.Body}\n");
     }
 
     static void Route(ContactRequest r)

@@ -26,9 +26,14 @@ namespace FreshMvvm.Maui
             return Navigation().PushPage(page, pageModel, modal, animate);
         }
 
+        /// <summary>
+        /// Pops the modal stack when asked to, or when this page model's page is still on it (it was
+        /// pushed modally), whatever the argument; otherwise the container's own stack.
+        /// </summary>
         public Task PopPageModel(bool modal = false, bool animate = true)
         {
             var navigation = Navigation();
+            modal |= (navigation as Page)?.Navigation.ModalStack.Contains(_pageModel.CurrentPage) == true;
             if (modal)
             {
                 _pageModel.RaisePageWasPopped();

@@ -3,7 +3,8 @@
 // MauiProgram.CreateMauiApp with the host's platform services, creates the window and sends the
 // lifecycle Android sends (window created → app started, activity resumed → window activated,
 // page appearing/disappearing as the visible page changes). It is also the phone's screen and
-// finger: Show, Tap, Type and Back act on the visible page; Wait lets queued work run.
+// finger: Show, Tap, Type and Back act on the visible page; Wait lets queued work run; Leave and
+// Return send the app to the background and back; SetOnline switches the network.
 using System.Globalization;
 using Acr.UserDialogs;
 using Akavache;
@@ -195,6 +196,9 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
 
     public Task Tap(int number) => Invoke(() => Act(() => Target(number, t => t.Tap).Tap()));
 
+    /// <summary>Taps a link inside web view N: the web view opens that address.</summary>
+    public Task Tap(int number, string url) => Invoke(() => Act(() => Target(number, t => t.Link).Link(url)));
+
     public Task Type(int number, string text) => Invoke(() => Act(() => Target(number, t => t.Type).Type(text)));
 
     /// <summary>The Android back button: the modal page or the window's page handles it, else pops.</summary>
@@ -254,7 +258,16 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
 
     public Task Invoke(Action work) => Invoke(() => { work(); return true; });
 
-    /// <summary>Runs one command line: show, tap N, type N text, back, wait, link URL; false for quit or the end of input.</summary>
+    /// <summary>The home button: the activity is paused and stopped (the app's OnSleep); the app stays alive.</summary>
+    public Task Leave() => Invoke(() => { ((IWindow)Window).Deactivated(); ((IWindow)Window).Stopped(); });
+
+    /// <summary>Back to the app: the stopped activity is restarted and resumed (the app's OnResume).</summary>
+    public Task Return() => Invoke(() => { ((IWindow)Window).Resumed(); ((IWindow)Window).Activated(); });
+
+    public const string Commands = "commands: show | tap N | tap N URL (a link in web view N) | type N text | back | wait | link URL"
+        + " | network on|off | leave | return | quit";
+
+    /// <summary>Runs one command line (see Commands); false for quit or the end of input.</summary>
     public async Task<bool> Execute(string line)
     {
         var words = (line ?? "quit").Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -264,12 +277,15 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
             case null: break;
             case "quit": return false;
             case "show": await Show(); break;
-            case "tap": await Tap(Number()); break;
+            case "tap": await (words.Length > 2 ? Tap(Number(), words[2]) : Tap(Number())); break;
             case "type": await Type(Number(), words.Length > 2 ? words[2] : ""); break;
             case "back": await Back(); break;
             case "link": await Invoke(() => OpenLink(words.Length > 1 ? words[1] : null)); break;
             case "wait": await Wait(TimeSpan.FromSeconds(30)); break;
-            default: Print("commands: show | tap N | type N text | back | wait | link URL | quit"); break;
+            case "network" when words.Length > 1 && words[1] is "on" or "off": await SetOnline(words[1] == "on"); break;
+            case "leave": await Leave(); break;
+            case "return": await Return(); break;
+            default: Print(Commands); break;
         }
         return true;
     }
@@ -338,7 +354,11 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
         {
             var (before, now) = (_visible, _visible = Chain(false).ToArray());
             foreach (var page in before.Reverse().Where(p => !now.Contains(p))) page.SendDisappearing();
-            foreach (var page in now.Where(p => !before.Contains(p))) page.SendAppearing();
+            foreach (var page in now.Where(p => !before.Contains(p)))
+            {
+                page.SendAppearing();
+                WebViews.Watch(page, Dispatcher);
+            }
         }
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the Android host: the console program. Starts the app as Android would (options:
 // --api URL, --data DIR, --location lat,lon, --gps on|off, --permissions granted|denied, --link URL)
-// and reads the user's commands from standard input: show, tap N, type N text, back, wait, link URL
-// (a guest or e-mail link opened on the phone), quit. Dialogs and
+// and reads the user's commands from standard input: show, tap N, tap N URL (a link in a web view),
+// type N text, back, wait, link URL (a guest or e-mail link opened on the phone), network on|off,
+// leave and return (home, then the app again), quit. Dialogs and
 // pickers take their answer from the next input line.
 using GalroVex.Host;
 
@@ -15,7 +16,7 @@ var reader = new Thread(() =>
 reader.Start();
 // The start takes a splash delay (1.5 s on Android 12+) and the first synchronisation.
 await host.Wait(TimeSpan.FromSeconds(30), TimeSpan.FromSeconds(2.5));
-host.Print("commands: show | tap N | type N text | back | wait | link URL | quit");
+host.Print(AndroidHost.Commands);
 while (true)
 {
     var line = await host.Input.ReadCommand();

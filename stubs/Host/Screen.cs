@@ -1,10 +1,12 @@
 // Stand-in for the Android host: the phone's screen as text. One snapshot of the visible page:
 // numbered lines for what a finger can use (buttons, entries, switches, tap gestures, list items,
-// toolbar items, the flyout menu) and plain lines for what is only read (labels, web view source).
+// toolbar items, the flyout menu, pull-to-refresh, web views that take a link) and plain lines for
+// what is only read (labels, web view source and its links).
 // List items are built from their item templates with the item as binding context, as the
 // platform's list views do.
 using System.Collections;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text;
 using CommunityToolkit.Mvvm.Messaging;
 
@@ -16,8 +18,8 @@ internal sealed class Screen
     private readonly StringBuilder _text = new();
     private readonly List<Element> _made = new();
 
-    /// <summary>What a number stands for; Tap or Type is null where the element can't do that.</summary>
-    public sealed record Target(Element Element, Action Tap, Action<string> Type);
+    /// <summary>What a number stands for; Tap, Type or Link (a web view opening an address) is null where the element can't do that.</summary>
+    public sealed record Target(Element Element, Action Tap, Action<string> Type, Action<string> Link = null);
 
     public Screen(List<Page> pages, bool modal, Screen previous)
     {
@@ -74,7 +76,14 @@ internal sealed class Screen
                 Add(depth, $"checkbox: {(check.IsChecked ? "[x]" : "[ ]")}", check, () => check.IsChecked = !check.IsChecked);
                 return;
             case WebView web:
-                Add(depth, $"web: {Source(web.Source)}", web, taps);
+                Add(depth, $"web: {Source(web.Source)}", web, taps, link: url => WebViews.Open(web, url));
+                foreach (var href in System.Text.RegularExpressions.Regex.Matches((web.Source as HtmlWebViewSource)?.Html ?? "", "href=['\"]([^'\"]+)").Select(m => m.Groups[1].Value))
+                    Line(depth + 1, $"link {href}");
+                return;
+            case RefreshView refresh:
+                // A pull sets IsRefreshing, which runs the refresh view's command.
+                Add(depth, refresh.IsRefreshing ? "refresh (refreshing)" : "refresh (pull)", refresh, () => refresh.IsRefreshing = true);
+                Children(refresh, depth + 1);
                 return;
             case ActivityIndicator { IsRunning: true }:
                 Line(depth, "(busy)");
@@ -204,17 +213,46 @@ internal sealed class Screen
         _ => source?.GetType().Name ?? "(none)",
     };
 
-    private void Add(int depth, string text, Element element, Action tap, Action<string> type = null)
+    private void Add(int depth, string text, Element element, Action tap, Action<string> type = null, Action<string> link = null)
     {
-        if (tap == null && type == null)
+        if (tap == null && type == null && link == null)
         {
             Line(depth, text);
             return;
         }
-        Targets.Add(new Target(element, tap, type));
+        Targets.Add(new Target(element, tap, type, link));
         var disabled = element is VisualElement { IsEnabled: false } ? " (disabled)" : "";
         _text.Append($"[{Targets.Count}]".PadRight(5)).Append(' ', depth * 2).Append(text).Append(disabled).AppendLine();
     }
 
     private void Line(int depth, string text) => _text.Append(' ', 5 + depth * 2).AppendLine(text);
+}
+
+/// <summary>
+/// The phone's web view: a link opened in it raises Navigating and, unless a handler cancels, shows the
+/// address; each source it shows raises Navigated once it has loaded (after the work that set it).
+/// </summary>
+internal static class WebViews
+{
+    private static readonly ConditionalWeakTable<WebView, object> Watched = new();
+
+    public static void Open(WebView web, string url)
+    {
+        var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, web.Source, url);
+        ((IWebViewController)web).SendNavigating(navigating);
+        if (!navigating.Cancel) ((IElementController)web).SetValueFromRenderer(WebView.SourceProperty, new UrlWebViewSource { Url = url });
+    }
+
+    /// <summary>Loads what the web views of a page that appears show, and what they are given later.</summary>
+    public static void Watch(Page page, IDispatcher dispatcher)
+    {
+        foreach (var web in page.GetVisualTreeDescendants().OfType<WebView>().Where(w => !Watched.TryGetValue(w, out _)))
+        {
+            Watched.Add(web, null);
+            void Load() => dispatcher.Dispatch(() => ((IWebViewController)web).SendNavigated(
+                new WebNavigatedEventArgs(WebNavigationEvent.NewPage, web.Source, (web.Source as UrlWebViewSource)?.Url, WebNavigationResult.Success)));
+            web.PropertyChanged += (_, e) => { if (e.PropertyName == WebView.SourceProperty.PropertyName && web.Source != null) Load(); };
+            if (web.Source != null) Load();
+        }
+    }
 }

@@ -36,13 +36,22 @@ namespace GalroVex.Tests
             var session = new AppSession();
             session.Backend = Program.Start();
             session.Store = Program.Store(session.Backend);
-            session.Launch(configure);
+            await session.Launch(configure);
             return session;
         }
 
-        /// <summary>Starts (or restarts) the app on the same data folder.</summary>
-        public void Launch(Action<HostOptions> configure = null)
+        /// <summary>
+        /// Starts (or restarts) the app on the same data folder. As on a phone, a running app is ended
+        /// first: its queued work and requests finish, then it stops and its main thread ends.
+        /// </summary>
+        public async Task Launch(Action<HostOptions> configure = null)
         {
+            if (Host != null)
+            {
+                await Host.Wait();
+                Host.Dispose();
+                Host.Dispatcher.Thread.Join(TimeSpan.FromSeconds(10));
+            }
             var options = new HostOptions
             {
                 ApiUrl = Program.Url(Backend) + "/api/",

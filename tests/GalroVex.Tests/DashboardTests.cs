@@ -129,7 +129,7 @@ namespace GalroVex.Tests
             await app.WaitFor<DashboardPageModel>();
             Assert.DoesNotContain("feedback_background", await app.Host.Show());
 
-            app.Launch();
+            await app.Launch();
             await app.WaitFor<DashboardPageModel>();
             Assert.DoesNotContain("feedback_background", await app.Host.Show());
         }
@@ -139,7 +139,7 @@ namespace GalroVex.Tests
         {
             await using var app = await AppSession.Start();
             app.Store.Survey.End = DateTime.Now.AddDays(-1);
-            app.Launch();
+            await app.Launch();
             await app.Login();
             await app.WaitFor<DashboardPageModel>();
             Assert.DoesNotContain("feedback_background", await app.Host.Show());

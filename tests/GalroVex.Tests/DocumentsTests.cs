@@ -85,6 +85,7 @@ namespace GalroVex.Tests
             await using var app = await AppSession.Start();
             var transport = await OpenTransport(app, "L-1002");
             dynamic report = await FromMenu<BasePageModel>(app, transport, menuEntry);
+            if (kind == "Wasch") Assert.Equal("Please document the damage to the goods with at least 1 photo (max. 8 photos).", (string)report.StatusText1);
             await AddPhoto(app, (ICommand)report.AddPhotoCommand, "2", Photo(app, "damage.jpg"));
             await app.Set(() => report.Comment = "Pallet 3");
             await app.Run((ICommand)report.SendCommand);

@@ -105,7 +105,7 @@ namespace GalroVex.Tests
         {
             await using var app = await AppSession.Start();
             app.Store.Videos.Clear();
-            app.Launch();
+            await app.Launch();
             await app.Login();
             var dashboard = await app.WaitFor<DashboardPageModel>();
             Assert.True(await app.Host.WaitFor(() => dashboard.Items.Count > 0));

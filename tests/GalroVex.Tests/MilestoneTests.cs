@@ -26,6 +26,8 @@ namespace GalroVex.Tests
             Assert.Equal(("Alpine Paper Example GmbH", "Beispielstraße 12"), (md.Company, md.StreetAddress));
             Assert.True(md.IsVisibleLoadingTimes);
             Assert.NotEmpty(md.LoadingTimesExtended);
+            await app.Run(md.LoadingTimesHeaderTappedCommand);
+            Assert.Matches("label \"Saturday\"\\s+label \"07:00 - 12:00\"", await app.Host.Show());
             Assert.Contains("40", md.AverageStopTimeFormatted);
             Assert.Equal(("PO-88121", 2), (md.CustomerOrder.CustomerReference, md.LasiFiles.Length));
             Assert.EndsWith("1/2", md.ExtraNavigationBarText);

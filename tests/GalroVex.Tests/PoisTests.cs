@@ -43,6 +43,9 @@ namespace GalroVex.Tests
             await app.Run(list.RefreshCommand);
             Assert.True(await app.Host.WaitFor(() => list.ListItems.Count == 9 && !list.IsRefreshing));
             Assert.Equal("NEW FUEL STOP", ((PoisCellViewModel)list.ListItems[0]).Name);
+
+            // The phone's next position is pushed while no transport list is stored yet.
+            await app.Host.RunOnDispatcher(() => app.Host.Services.GetRequiredService<GalroVex.Host.HostLocationService>().Push());
         }
 
         [Fact]
@@ -86,7 +89,7 @@ namespace GalroVex.Tests
             await AssertPrompt(app, pois);
 
             // Permission granted now, but the phone's location is switched off.
-            app.Launch(o => { o.Location = Munich; o.GpsEnabled = false; });
+            await app.Launch(o => { o.Location = Munich; o.GpsEnabled = false; });
             pois = await OpenPois(app, signIn: false);
             await app.Run(pois.IconTappedCommand);
             await app.WaitFor<FleetEnableGpsPopUpPageModel>();

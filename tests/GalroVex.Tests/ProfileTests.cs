@@ -47,6 +47,9 @@ namespace GalroVex.Tests
             var countries = await app.WaitFor<GpmSelectNationalityCountryPageModel>();
             await app.Run(countries.ItemTappedCommand, countries.ListItems.Single(c => c.Data == "DE"));
             Assert.Same(details, await app.WaitFor<GpmUserPersonalDetailsPageModel>());
+            // A save refused while a name is too short does not block the next one.
+            await app.Set(() => details.FirstName = "A");
+            await app.Run(details.SendButtonCommand);
             await app.Set(() => details.FirstName = "Annabel");
             await app.Run(details.SendButtonCommand);
 
@@ -168,7 +171,7 @@ namespace GalroVex.Tests
             await app.Run(page.SendButtonCommand);
 
             Assert.Equal(TopNotificationType.Error, page.TopNotificationType);
-            Assert.Equal(page.TranslationsService.Translate("unerwarteter_fehler_aufgetreten"), page.TopNotificationDescription);
+            Assert.Equal("An unexpected error has occurred.", page.TopNotificationDescription); // the backend's text
             Assert.Equal(AppSession.DriverPassword, Anna(app).Password);
             Assert.Equal(next, page.NewPassword);
         }

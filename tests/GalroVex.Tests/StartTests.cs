@@ -37,7 +37,7 @@ namespace GalroVex.Tests
             await app.Login();
             await app.WaitFor<DashboardPageModel>();
 
-            app.Launch();
+            await app.Launch();
             await app.WaitFor<DashboardPageModel>();
             Assert.Contains("[navigation bar] colour", app.Output); // the splash of Android 12+
         }
@@ -87,6 +87,16 @@ namespace GalroVex.Tests
                 Assert.True(await app.Host.WaitFor(() => login.Title == "Login"));
                 Assert.Equal("EN", (await Settings(app, s => s.GetLanguageCode())).ToUpperInvariant());
                 Assert.EndsWith("lang=en", App.AppSurveyResponse.Url);
+
+                // From Settings, the side menu follows the new language.
+                await app.Set(() => (login.Email, login.Password) = (AppSession.Driver, AppSession.DriverPassword));
+                await app.Run(login.LoginCommand);
+                await app.Run((await app.WaitFor<DashboardPageModel>()).SettingsCommand);
+                await Tap(app, await app.WaitFor<SettingsPageModel>(), "English");
+                await Tap(app, await app.WaitFor<ChangeLanguagePageModel>(), "Deutsch");
+                await app.WaitFor<SettingsPageModel>();
+                await DashboardTests.TapLine(app, "menu");
+                Assert.Contains("item: Einstellungen", await app.Host.Show());
             }
             finally
             {
@@ -163,8 +173,9 @@ namespace GalroVex.Tests
             await app.WaitFor<DashboardPageModel>();
             app.Store.Sessions.Clear();
 
-            app.Launch();
+            await app.Launch();
             await app.WaitFor<LoginPageModel>();
+            Assert.True(string.IsNullOrEmpty(await Settings(app, s => s.GetAuthToken())));
         }
 
         [Fact]

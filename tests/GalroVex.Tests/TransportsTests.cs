@@ -134,6 +134,12 @@ namespace GalroVex.Tests
             Assert.Contains("[dialer] +49 89 5550102", app.Host.Reports);
             Assert.Contains("[dialer] +49 170 5550102", app.Host.Reports);
             Assert.Contains(app.Host.Reports, r => r.StartsWith("[email] to jonas.wirth@dispatch.example"));
+
+            // Closing the contact page returns to the transport, and back from there to the overview.
+            await app.Run(contact.CloseCommand);
+            Assert.Same(detail, await app.WaitFor<TransportContainerPageModel>());
+            await app.Host.Back();
+            Assert.Same(overview, await app.WaitFor<TransportsOverviewPageModel>());
         }
 
         [Fact]

@@ -435,11 +435,10 @@ public partial class SettingsRepository : ISettingsRepository
     public async Task<List<string>> GetTransportsLicencePlateList()
     {
         var transportsLicencePlateListTxt = await SecureStorage.Default.GetAsync(TransportsLicencePlateListKey);
+        // Nothing stored reads as an empty list, as a stored empty array does.
         if (string.IsNullOrEmpty(transportsLicencePlateListTxt))
-            return default;
+            return new List<string>();
 
-        // A stored empty array gives an empty list, while a missing key gives null. Callers can
-        // tell "none saved" apart from "saved empty".
         var transportsLicencePlateList = System.Text.Json.JsonSerializer.Deserialize<List<string>>(transportsLicencePlateListTxt);
         return transportsLicencePlateList;
     }
@@ -454,7 +453,7 @@ public partial class SettingsRepository : ISettingsRepository
     {
         var transportsServiceIdListTxt = await SecureStorage.Default.GetAsync(TransportsServiceIdListKey);
         if (string.IsNullOrEmpty(transportsServiceIdListTxt))
-            return default;
+            return new List<string>();
 
         var transportsServiceIdList = System.Text.Json.JsonSerializer.Deserialize<List<string>>(transportsServiceIdListTxt);
         return transportsServiceIdList;

@@ -82,10 +82,6 @@ namespace GalroVex.Mobile.App.Services
                 AuthToken = token,
             };
 
-            // If this remote call throws, none of the local cleanup below runs and the token stays
-            // stored.
-            await _authenticationRemote.Logout(request);
-
             // Clears regular and guest session data, the plate number and the transport filter so
             // the next user starts with no leftover state.
             await _settingsRepository.SetAuthToken(string.Empty);
@@ -99,6 +95,10 @@ namespace GalroVex.Mobile.App.Services
             App.Impersonate = false;
             await _settingsRepository.SetIsSupportUser(false);
             _transportsOverviewService.InvalidateTransportsMemory();
+
+            // The session is ended on the server last, so a refused call (a session it has already
+            // ended) leaves nothing stored.
+            await _authenticationRemote.Logout(request);
 
             Firebase.LogEvent("WGS_logout");
 

@@ -393,6 +393,7 @@ public class TranslationService : ITranslationService
             new KeyValuePair<string, string>("neues_passwort", "new password"),
             new KeyValuePair<string, string>("wiederholung_passwort", "Repeat password:"),
             new KeyValuePair<string, string>("ihr_passwort_wurde_erfolgreich_geaendert", "Your password has been successfully changed."),
+            new KeyValuePair<string, string>("unerwarteter_fehler_aufgetreten", "An unexpected error has occurred."),
             new KeyValuePair<string, string>("neue_email_adresse_wurde_bestaetigt", "Your new e-mail address has not been verified!"),
             new KeyValuePair<string, string>("email_adresse_wurde_erfolgreich_geaendert", "Your e-mail address has been successfully changed!"),
             new KeyValuePair<string, string>("email_benutzername_aendern", "Change e-mail / username"),

@@ -233,10 +233,6 @@ public class GpmDocumentsPageModel : BasePageModel
 
     private async Task InitializeList(bool fromErrorHandler = false)
     {
-        // Each call builds a fresh collection, so the list is replaced rather than updated in
-        // place.
-        ListItems = new ObservableCollection<ICellViewModel>();
-
         bool existDID_Karte_Samsung = false;
         bool existFuehrerschein     = false;
         bool existPersonalausweis   = false;
@@ -263,6 +259,10 @@ public class GpmDocumentsPageModel : BasePageModel
                 _documents.Insert(0,tempDoc);
             }
         }
+
+        // Each call builds a fresh collection, so the list is replaced rather than updated in
+        // place. It is made after the queue read, so a refresh that runs meanwhile can't fill it too.
+        ListItems = new ObservableCollection<ICellViewModel>();
 
         foreach (var document in _documents)
         {

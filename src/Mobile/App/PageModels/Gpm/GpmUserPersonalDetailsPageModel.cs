@@ -362,15 +362,12 @@ namespace GalroVex.Mobile.App.PageModels.Gpm
             {
                 return;
             }
-            // The flag is set before the enabled check and is not reset on that early return, so a
-            // tap while the button is disabled blocks later taps until another operation resets
-            // the flag.
-            _isSendingReport = true;
-
             if (!IsSendButtonEnabled)
             {
                 return;
             }
+
+            _isSendingReport = true;
 
             // The form values are written directly into the loaded person. This is the object both
             // the change check and the PUT request read.

@@ -118,6 +118,7 @@ namespace GalroVex.Mobile.App.PageModels.Login
                 // The language changes before the tutorial sync so the videos are fetched for the
                 // new language.
                 await _languageService.ChangeLanguage(SelectedItem.Data);
+                App.MasterDetailNavigationContainer?.SetTitles();
 
                 // Update video tutorials for new language
                 await App.SynchronizeVideoTutorials();

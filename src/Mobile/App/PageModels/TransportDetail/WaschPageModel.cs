@@ -402,7 +402,7 @@ public class WaschPageModel : BasePageModel
         EditorLabel = TranslationsService.Translate("anmerkungen") + " (" + TranslationsService.Translate("optional") + ")";
         EditorPlaceholder = TranslationsService.Translate("nachricht");
         StatusTitle = TranslationsService.Translate("hinweis");
-        StatusText1 = TranslationsService.Translate("bitte_1_foto_8_fotos_hochladen_um_die_an_der_ladestelle_aufgetretenen_schaeden_zu_melden");
+        StatusText1 = TranslationsService.Translate(TranslationKeys.WaschPhoto);
     }
 
     /// <summary>
