@@ -246,7 +246,7 @@ namespace GalroVex.Tests
 
         // ---- helpers: the user's way to the pages, photos and the upload queue ----
 
-        private static async Task<TransportContainerPageModel> OpenTransport(AppSession app, string leistungsId)
+        internal static async Task<TransportContainerPageModel> OpenTransport(AppSession app, string leistungsId)
         {
             await app.Login();
             var dashboard = await app.WaitFor<DashboardPageModel>();

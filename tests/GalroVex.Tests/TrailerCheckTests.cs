@@ -46,7 +46,7 @@ namespace GalroVex.Tests
         {
             await using var app = await AppSession.Start();
             app.Store.Users.First(u => u.Id == 1001).Trucker = ""; // no bonus toast over the popup
-            var transport = await OpenTransport(app, "L-1003");
+            var transport = await DocumentsTests.OpenTransport(app, "L-1003");
             var vm = transport.TransportDetailViewModel;
             await app.Run(vm.OpenMilestoneDetailCommand, vm.MilestoneDetailItems[0].Id);
             var detail = await app.WaitFor<MilestoneDetailPageModel>();
@@ -168,7 +168,7 @@ namespace GalroVex.Tests
         /// <summary>Action menu → trailer check → OK or damaged, past the location disclosure.</summary>
         private static async Task<T> Report<T>(AppSession app, string leistungsId, bool damaged) where T : class
         {
-            var transport = await OpenTransport(app, leistungsId);
+            var transport = await DocumentsTests.OpenTransport(app, leistungsId);
             await app.Run(transport.ShowActionMenuCommand);
             var menu = await app.WaitFor<ActionMenuPageModel>();
             await app.Run(menu.ActionMenuCommand, menu.ActionMenuItems.First(i => i.Id == 2));
@@ -192,17 +192,6 @@ namespace GalroVex.Tests
             var info = await app.WaitFor<TrailercheckInfoPageModel>();
             await app.Run(info.TransportsLinkNextCommand);
             return await app.WaitFor<TrailercheckLicensePlatePageModel>();
-        }
-
-        private static async Task<TransportContainerPageModel> OpenTransport(AppSession app, string leistungsId)
-        {
-            await app.Login();
-            var dashboard = await app.WaitFor<DashboardPageModel>();
-            await app.Run(dashboard.Items[0].AddCommand);
-            var overview = await app.WaitFor<TransportsOverviewPageModel>();
-            await app.Run(overview.FetchTransportDetailsCommand, leistungsId);
-            if (app.Host.CurrentPageModel is MessagePageModel message) await app.Run(message.ReadCommand);
-            return await app.WaitFor<TransportContainerPageModel>();
         }
 
         /// <summary>The first report page asks for the location disclosure: the user allows it.</summary>
