@@ -123,14 +123,16 @@ internal sealed class Screen
         foreach (var child in ((IVisualTreeElement)element).GetVisualChildren().OfType<Element>().ToList()) Walk(child, depth);
     }
 
-    /// <summary>A list: header, groups, and each item's line (tapping selects it and runs its tap gestures), then its content.</summary>
+    /// <summary>A list (a pull-to-refresh list can be tapped): header, groups, and each item's line (tapping selects it and runs its tap gestures), then its content.</summary>
     private void Items(int depth, Element list, IEnumerable source, bool grouped, DataTemplate template, DataTemplate groupTemplate,
         object header, object empty, Func<object, int, int, Element, Action> select)
     {
         var groups = source == null ? new()
             : grouped ? source.Cast<object>().Select(g => (Group: g, Items: (g as IEnumerable)?.Cast<object>().ToList() ?? new())).ToList()
             : new() { (Group: null, Items: source.Cast<object>().ToList()) };
-        Line(depth, $"list ({groups.Sum(g => g.Items.Count)} items)");
+        // A list with pull-to-refresh is pulled as Android's SwipeRefreshLayout does: it begins refreshing and runs its RefreshCommand.
+        var pull = list is ListView { IsPullToRefreshEnabled: true } pulled ? (pulled.IsRefreshing ? ", refreshing" : ", pull") : "";
+        Add(depth, $"list ({groups.Sum(g => g.Items.Count)} items{pull})", list, pull.Length == 0 ? null : ((IListViewController)list).SendRefreshing);
         if (header != null) Walk(header as Element ?? new Label { Text = header.ToString() }, depth + 1);
         for (var g = 0; g < groups.Count; g++)
         {

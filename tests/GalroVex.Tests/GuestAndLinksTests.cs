@@ -73,6 +73,26 @@ namespace GalroVex.Tests
         }
 
         [Fact]
+        public async Task MailLink_PasswordReset_LogsOutOnceThePortalHasPassedSetPassword()
+        {
+            await using var app = await AppSession.Start();
+            await app.Login();
+            await app.WaitFor<DashboardPageModel>();
+
+            await app.Host.Invoke(() => app.Host.OpenLink(MailLink + "gv-reset-1001"));
+            await app.WaitFor<GpmActivateUserPageModel>();
+            foreach (var url in new[] { "https://portal.example/en/public/set-password", "https://portal.example/my.logout.php3" })
+            {
+                Assert.Single(app.Store.Sessions);
+                var web = System.Text.RegularExpressions.Regex.Match(await app.Host.Show(), @"\[(\d+)\]\s+web: ");
+                await app.Host.Execute($"tap {web.Groups[1].Value} {url}");
+                await app.Host.Wait();
+            }
+            await app.WaitFor<LoginPageModel>();
+            Assert.Empty(app.Store.Sessions);
+        }
+
+        [Fact]
         public async Task MailLink_Invalid_ShowsWarningOnLogin_OrTheActivationPage()
         {
             await using var app = await AppSession.Start(o => o.Link = MailLink + "gv-unknown");

@@ -40,7 +40,8 @@ namespace GalroVex.Tests
             Assert.Contains("[maps] directions to 48.19,11.61", app.Host.Reports);
 
             app.Store.Pois.Add(new PointOfInterest { Id = "P99", Name = "New Fuel Stop", Latitude = 48.201, Longitude = 11.601, Type = new("TANKSTELLE", "") });
-            await app.Run(list.RefreshCommand);
+            await app.Run(pois.ListViewContainerCommand);
+            await Tap(app, "list (8 items, pull)");
             Assert.True(await app.Host.WaitFor(() => list.ListItems.Count == 9 && !list.IsRefreshing));
             Assert.Equal("NEW FUEL STOP", ((PoisCellViewModel)list.ListItems[0]).Name);
 

@@ -35,12 +35,15 @@ namespace GalroVex.Tests
             await app.Host.Back();
             overview = await app.WaitFor<TransportsOverviewPageModel>();
 
-            // The trailer check of L-1002 is done elsewhere; a pull on the tab asks the server again.
-            lock (app.Store)
-                foreach (var m in app.Store.Transport("L-1002").Story.TransportMeilensteine.Where(m => m.TrailerCheck != null))
-                    m.TrailerCheck.Required = false;
-            await app.Run(overview.RefreshTodayCommand);
-            Assert.True(await app.Host.WaitFor(() => overview.TodayList.Single().NumberOfMandatoryActions == 1 && !overview.IsRefreshingToday), app.Output);
+            // The trailer check of L-1002 is done elsewhere, then asked for again; each pull on the tab asks the server again.
+            foreach (var (required, open) in new[] { (false, 1), (true, 2) })
+            {
+                lock (app.Store)
+                    foreach (var m in app.Store.Transport("L-1002").Story.TransportMeilensteine.Where(m => m.TrailerCheck != null))
+                        m.TrailerCheck.Required = required;
+                await DashboardTests.TapLine(app, @"refresh \(pull\)");
+                Assert.True(await app.Host.WaitFor(() => overview.TodayList.Single().NumberOfMandatoryActions == open && !overview.IsRefreshingToday), app.Output);
+            }
         }
 
         [Fact]

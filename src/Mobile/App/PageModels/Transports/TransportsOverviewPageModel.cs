@@ -44,10 +44,10 @@ namespace GalroVex.Mobile.App.PageModels.Transports
                 SelectedTabIndex = index;
                 UpdateVisibility();
             });
-            RefreshYesterdayCommand = new Command(async () => await RefreshTransports(() => IsRefreshingYesterday = false));
-            RefreshTodayCommand = new Command(async () => await RefreshTransports(() => IsRefreshingToday = false));
-            RefreshTommorowCommand = new Command(async () => await RefreshTransports(() => IsRefreshingTomorrow = false));
-            RefreshAllCommand = new Command(async () => await RefreshTransports(() => IsRefreshingAll = false));
+            RefreshYesterdayCommand = new Command(async () => await RefreshTransports(refreshing => IsRefreshingYesterday = refreshing));
+            RefreshTodayCommand = new Command(async () => await RefreshTransports(refreshing => IsRefreshingToday = refreshing));
+            RefreshTommorowCommand = new Command(async () => await RefreshTransports(refreshing => IsRefreshingTomorrow = refreshing));
+            RefreshAllCommand = new Command(async () => await RefreshTransports(refreshing => IsRefreshingAll = refreshing));
             GetAllTransportsCommand = new Command(() =>
             {
                 SelectedTabIndex = TabAll;
@@ -232,12 +232,13 @@ namespace GalroVex.Mobile.App.PageModels.Transports
                 await CoreMethods.PushPageModel<TransportContainerPageModel>(TransportDetailViewModel);
         }
 
-        private async Task RefreshTransports(Action endRefreshing)
+        private async Task RefreshTransports(Action<bool> setRefreshing)
         {
             // A pull asks the server again instead of the cache.
+            setRefreshing(true);
             _transportsOverviewService.InvalidateTransportsMemory();
             await LoadTransports();
-            endRefreshing();
+            setRefreshing(false);
         }
 
         private async Task LoadTransports()
