@@ -145,13 +145,14 @@ namespace GalroVex.Tests
             Assert.DoesNotContain("feedback_background", await app.Host.Show());
         }
 
-        /// <summary>Taps the first numbered line on screen that matches the pattern, as a finger would.</summary>
-        internal static async Task TapLine(AppSession app, string pattern)
+        /// <summary>Taps the first numbered line on screen that matches the pattern, as a finger would; with a URL, a link in that web view.</summary>
+        internal static async Task TapLine(AppSession app, string pattern, string url = null)
         {
             var screen = await app.Host.Show() + "\n";
             var match = Regex.Match(screen, @"\[(\d+)\]\s+" + pattern);
             Assert.True(match.Success, $"no \"{pattern}\" on screen:\n{screen}");
-            await app.Host.Tap(int.Parse(match.Groups[1].Value));
+            var number = int.Parse(match.Groups[1].Value);
+            await (url == null ? app.Host.Tap(number) : app.Host.Tap(number, url));
             await app.Host.Wait();
         }
     }

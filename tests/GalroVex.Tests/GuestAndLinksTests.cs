@@ -84,9 +84,7 @@ namespace GalroVex.Tests
             foreach (var url in new[] { "https://portal.example/en/public/set-password", "https://portal.example/my.logout.php3" })
             {
                 Assert.Single(app.Store.Sessions);
-                var web = System.Text.RegularExpressions.Regex.Match(await app.Host.Show(), @"\[(\d+)\]\s+web: ");
-                await app.Host.Execute($"tap {web.Groups[1].Value} {url}");
-                await app.Host.Wait();
+                await DashboardTests.TapLine(app, "web: ", url);
             }
             await app.WaitFor<LoginPageModel>();
             Assert.Empty(app.Store.Sessions);

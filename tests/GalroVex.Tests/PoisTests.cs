@@ -41,7 +41,7 @@ namespace GalroVex.Tests
 
             app.Store.Pois.Add(new PointOfInterest { Id = "P99", Name = "New Fuel Stop", Latitude = 48.201, Longitude = 11.601, Type = new("TANKSTELLE", "") });
             await app.Run(pois.ListViewContainerCommand);
-            await Tap(app, "list (8 items, pull)");
+            await DashboardTests.TapLine(app, @"list \(8 items, pull\)");
             Assert.True(await app.Host.WaitFor(() => list.ListItems.Count == 9 && !list.IsRefreshing));
             Assert.Equal("NEW FUEL STOP", ((PoisCellViewModel)list.ListItems[0]).Name);
 
@@ -110,8 +110,8 @@ namespace GalroVex.Tests
         {
             if (signIn) await app.Login();
             await app.WaitFor<DashboardPageModel>();
-            await Tap(app, "menu");
-            await Tap(app, "item: Useful POIs");
+            await DashboardTests.TapLine(app, "menu");
+            await DashboardTests.TapLine(app, "item: Useful POIs\n");
             var pois = await app.WaitFor<PoisContainerPageModel>();
             Assert.True(await app.Host.WaitFor(() => pois.GridContent?.IsVisible == true && pois.InfoText != null));
             return pois;
@@ -124,14 +124,6 @@ namespace GalroVex.Tests
             await app.Run((await app.WaitFor<LocationPermissionPopUpPageModel>()).OkCommand);
             await app.WaitFor<PoisContainerPageModel>();
             Assert.True(await app.Host.WaitFor(() => pois.GpsSwitchStateOn, TimeSpan.FromSeconds(10)));
-        }
-
-        /// <summary>Taps the first numbered screen line that contains the text.</summary>
-        private static async Task Tap(AppSession app, string text)
-        {
-            var line = (await app.Host.Show()).Split('\n').Select(l => l.Trim()).First(l => l.StartsWith('[') && l.Contains(text));
-            await app.Host.Execute("tap " + line[1..line.IndexOf(']')]);
-            await app.Host.Wait();
         }
     }
 }
