@@ -113,6 +113,7 @@ namespace GalroVex.Mobile.App.Controls
             // Starts eleven characters past the marker and drops the last character. For example,
             // "RequestId: abc." gives start 11 and length 15 - 12 = 3, which yields "abc".
             var startIndex = this.Text.IndexOf(searchedText) + 11;
+            if (startIndex >= this.Text.Length) return false;
             string subString = this.Text.Substring(startIndex, this.Text.Length - (startIndex + 1));
 
             await Microsoft.Maui.ApplicationModel.DataTransfer.Clipboard.Default.SetTextAsync(subString);
