@@ -42,7 +42,7 @@ public partial class SettingsRepository : ISettingsRepository
     public async Task<string> GetToken()
     {
         return await BlobCache.UserAccount
-            .GetOrCreateObject(ZalnorioTruckerIdKey, () => string.Empty);
+            .GetOrCreateObject(TokenKey, () => string.Empty);
     }
     
     
@@ -59,10 +59,9 @@ public partial class SettingsRepository : ISettingsRepository
         var queue = await BlobCache.UserAccount
             .GetOrCreateObject<Queue<ZalnorioActivityRequest>?>(TruckerBonusActivityQueueKey, () => null);
         
-        if (queue == null)
+        if (queue == null || queue.Count == 0)
             return null;
-        // Queue.Dequeue throws InvalidOperationException if the stored queue exists but is empty;
-        // only a missing key returns null.
+        // Both a missing key and an empty stored queue return null.
         var item = queue.Dequeue();
         // The cache holds a serialized copy, so the shortened queue must be written back or the
         // same item would come out again next time.
