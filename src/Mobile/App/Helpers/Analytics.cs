@@ -233,7 +233,7 @@ public class Analytics
 
     public const string EventWGSActionPanel = "WGS_action_panel";
 
-    public const string EventWGSSetInfo = "WGS_set_info ";
+    public const string EventWGSSetInfo = "WGS_set_info";
     /// <summary>
     /// Values below are the only panel names LogFirebaseEventWGSActionPanel sends.
     /// </summary>
