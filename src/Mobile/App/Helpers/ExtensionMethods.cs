@@ -86,7 +86,7 @@ namespace GalroVex.Mobile.App.Helpers
             try
             {
                 using (var stream = await photo.OpenReadAsync())
-                using (var newStream = File.OpenWrite(newFile))
+                using (var newStream = File.Create(newFile))
                     await stream.CopyToAsync(newStream);
                 return newFile;
             }
