@@ -123,9 +123,9 @@ namespace GalroVex.Mobile.App.Helpers
                         if (innerStatus != PermissionStatus.Unknown) // once the user has decided, handle it
                         {
                             isAuthorizationChanged = true;
-                            if (innerStatus == PermissionStatus.Granted)
+                            if (innerStatus == PermissionStatus.Granted || innerStatus == PermissionStatus.Disabled)
                             {
-                                locationStatus = PermissionStatus.Granted;
+                                locationStatus = innerStatus;
                             }
                         }
                         await Task.Delay(100);
