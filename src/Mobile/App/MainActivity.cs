@@ -142,13 +142,18 @@ namespace GalroVex.Mobile.App
                     var scans = scanResult.Scans.Cast<ScanResult.Scan>().ToList();
 
                     // Only the first scan's enhanced image is returned. If there are no scans,
-                    // First throws, the error is shown, and the task stays pending.
+                    // First throws, the task ends with no path, and the error is shown.
                     _currentTask?.TrySetResult(scans.First().EnhancedImageFile.AbsolutePath);
                 }
                 catch (System.Exception ex)
                 {
+                    _currentTask?.TrySetResult(null);
                     await App.BasePageModel.ShowErrorMessage2(ex.Message);
                 }
+            }
+            else if (requestCode == 42)
+            {
+                _currentTask?.TrySetResult(null);
             }
         }
 
