@@ -38,6 +38,11 @@ namespace GalroVex.Tests
             Assert.Equal(new[] { "Dashboard", "Transports", "Contact person", "Trailer check", "Useful POIs", "Settings", "Video-Tutorials", "Training documents" },
                 Regex.Matches(menu, @"item: (.+)").Select(m => m.Groups[1].Value.Trim()));
 
+            // Back with the menu open only closes the menu.
+            await app.Host.Back();
+            Assert.DoesNotContain("menu (close)", await app.Host.Show());
+            Assert.DoesNotContain(app.Host.Reports, r => r.StartsWith("[back]"));
+
             var roots = new (string Entry, Type Model)[]
             {
                 ("Transports", typeof(TransportsOverviewPageModel)), ("Contact person", typeof(SearchContactsPageModel)),

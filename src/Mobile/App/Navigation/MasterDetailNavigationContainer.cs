@@ -88,6 +88,7 @@ namespace GalroVex.Mobile.App.Navigation
             if (IsPresented)
             {
                 IsPresented = false;
+                return true;
             }
             else
             {
