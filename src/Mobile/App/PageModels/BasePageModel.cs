@@ -65,6 +65,8 @@ namespace GalroVex.Mobile.App.PageModels
 
         private bool _isBusy;
 
+        private static bool _maintenanceTimerStarted;
+
         private ICellViewModel _selectedItem;
 
         private Command _impersonateTappedCommand;
@@ -232,13 +234,22 @@ namespace GalroVex.Mobile.App.PageModels
             OnTopNotificationTypeChanged();
             OnTopNotificationVerticalBarVisibleChanged();
             
-            Task.Run(() =>
+            if (!_maintenanceTimerStarted)
             {
-                // Returning true from the callback keeps this timer repeating, so the maintenance
-                // check runs once an hour for as long as the app lives. Each page model built
-                // starts its own timer, so several checks can run per hour.
-                Application.Current.Dispatcher.StartTimer(new TimeSpan(hours: 1, minutes: 0, seconds: 0), SchedueledMantenace);
-            });
+                _maintenanceTimerStarted = true;
+                Task.Run(() =>
+                {
+                    // Returning true from the callback keeps this timer repeating, so the maintenance
+                    // check runs once an hour for as long as the app lives. Only one timer is started
+                    // app-wide, and it runs the check on the current App.BasePageModel.
+                    Application.Current.Dispatcher.StartTimer(new TimeSpan(hours: 1, minutes: 0, seconds: 0), ScheduledMaintenanceForCurrent);
+                });
+            }
+        }
+
+        private static bool ScheduledMaintenanceForCurrent()
+        {
+            return App.BasePageModel?.SchedueledMantenace() ?? true;
         }
 
         public override void Init(object initData)
