@@ -81,6 +81,14 @@ namespace GalroVex.Tests
             var saved = Assert.Single(app.Store.SavedRoutes);
             Assert.Equal(("DE", "80331", "AT", "1010"), (saved.From, saved.ZipFrom, saved.To, saved.ZipTo));
 
+            // Deleted on the same page, the route goes with the id that saving gave it; then saved again.
+            await app.Run(details.Header.DeleteContactPersonCommand, details.Header.RelationInfo);
+            await app.Run((await app.WaitFor<PopupBasePageModel>()).OkCommand);
+            Assert.True(await app.Host.WaitFor(() => !details.Header.IsAlreadySaved && app.Store.SavedRoutes.Count == 0), app.Output);
+            await app.Run(details.Header.AddContactPersonCommand, details.Header.RelationInfo);
+            await app.Run((await app.WaitFor<PopupBasePageModel>()).OkCommand);
+            Assert.True(await app.Host.WaitFor(() => details.Header.IsAlreadySaved && app.Store.SavedRoutes.Count == 1));
+
             await app.Host.Back();
             await app.WaitFor<SearchContactsPageModel>();
             await app.Run(search.SelectTabContactsCommand);

@@ -145,8 +145,8 @@ namespace GalroVex.Mobile.App.PageModels.ContactPerson
                     RelationId = relation.RelationId
                 };
 
-                // Header keeps only the last route's header; AddContactPerson sets IsAlreadySaved
-                // on this one whichever route was tapped.
+                // Header keeps only the last route's header; AddContactPerson rebuilds the list to
+                // show the tapped route as saved.
                 Header = new RelationHeaderCellViewModel
                 {
                     IsAlreadySaved = relation.IsSaved,
@@ -175,6 +175,8 @@ namespace GalroVex.Mobile.App.PageModels.ContactPerson
 
                 AddContacts(relation.Contacts);
             }
+
+            ResultsList = contactList;
         }
 
         protected override void PostInitializeTranslations()
@@ -216,9 +218,10 @@ namespace GalroVex.Mobile.App.PageModels.ContactPerson
                 // delete sends the id of the saved record.
                 var shownCell = Relations.FirstOrDefault(x => x.RelationId == relationInfo.RelationId);
                 shownCell.RelationId = relationContactsResult.Value;
+                shownCell.IsSaved = true;
 
                 FinishServiceCallUi();
-                Header.IsAlreadySaved = true;
+                await InitializeUi();
             }
             catch (Exception e)
             {
