@@ -585,8 +585,16 @@ public class GpmChangePasswordPageModel : BasePageModel
         return false;
       // The server's message is checked by its contents against the status names, not by the HTTP
       // status code.
-      ErrorResponse contentAsAsync = await apiException.GetContentAsAsync<ErrorResponse>();
-      if (contentAsAsync == null)
+      ErrorResponse contentAsAsync;
+      try
+      {
+        contentAsAsync = await apiException.GetContentAsAsync<ErrorResponse>();
+      }
+      catch (Exception)
+      {
+        return false;
+      }
+      if (contentAsAsync == null || contentAsAsync.ErrorMessage == null)
         return false;
       if (contentAsAsync.ErrorMessage.Contains(SelfServiceActiveDirectoryOperationStatus.GeneralError.ToString()) || contentAsAsync.ErrorMessage.Contains(SelfServiceActiveDirectoryOperationStatus.PasswordHistoryError.ToString()) || contentAsAsync.ErrorMessage.Contains(SelfServiceActiveDirectoryOperationStatus.PasswordMismatchError.ToString()))
         this.ShowValidationErrorNotification();
