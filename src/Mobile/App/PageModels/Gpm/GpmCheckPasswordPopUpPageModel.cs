@@ -132,7 +132,6 @@ public class GpmCheckPasswordPopUpPageModel : PopupBasePageModel
 
         CloseCommand = new Command(async () =>
         {
-            ConfigData?.OkCommand?.Execute(null);
             await Close();
         });
     }
