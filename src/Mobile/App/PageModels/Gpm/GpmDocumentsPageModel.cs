@@ -300,9 +300,9 @@ public class GpmDocumentsPageModel : BasePageModel
 
             if (!document.IsUploadPending)
             {                
-                // ToUpper on a null documentTypeText throws, so every document type must match one
-                // of the four checks above.
-                cellViewModel.DocumentType = documentTypeText.ToUpper();
+                // A document type that matches none of the four checks above leaves the type text
+                // empty.
+                cellViewModel.DocumentType = documentTypeText?.ToUpper();
                 cellViewModel.DocumentNumber = document.DocumentNbr;
                 cellViewModel.IsVisibleDocumentNumber = !String.IsNullOrEmpty(document.DocumentNbr);
                 // The prefix is always written; only the visibility flag hides it when the date is
@@ -316,7 +316,7 @@ public class GpmDocumentsPageModel : BasePageModel
             }
             else
             {
-                cellViewModel.DocumentType = documentTypeText.ToUpper();
+                cellViewModel.DocumentType = documentTypeText?.ToUpper();
                 // A pending cell shows the in-transfer text where the number would go and has no
                 // dates.
                 cellViewModel.DocumentNumber = TranslationsService.Translate("uebermittlung_laeuft");
