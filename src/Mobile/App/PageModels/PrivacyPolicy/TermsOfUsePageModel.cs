@@ -225,8 +225,8 @@ public class TermsOfUsePageModel : BasePageModel
             // never runs.
             await _termsOfUseService.AcceptTermsOfUse();
 
-            // RedirectUser is async void and is not awaited, so its exceptions escape this
-            // try/catch and the finally runs before navigation finishes.
+            // RedirectUser is async void and is not awaited, so it handles its own exceptions
+            // and the finally runs before navigation finishes.
             RedirectUser();
         }
         catch (Exception e)
@@ -243,18 +243,25 @@ public class TermsOfUsePageModel : BasePageModel
     {
         // With a partner number, the user's main menu is initialised. Without one, partner-number
         // setup is shown next.
-        App.BackToRoot = true;
-        var partnernumber = await _settingsRepository.GetPartnerNumber();
-
-        if (partnernumber != null)
+        try
         {
-            var user = await _settingsRepository.GetUser();
+            App.BackToRoot = true;
+            var partnernumber = await _settingsRepository.GetPartnerNumber();
 
-            user.MasterDetailInit();
-            return;
+            if (partnernumber != null)
+            {
+                var user = await _settingsRepository.GetUser();
+
+                user.MasterDetailInit();
+                return;
+            }
+
+            App.RegisterNavigationContainer<SetPartnerNumberPageModel>();
         }
-
-        App.RegisterNavigationContainer<SetPartnerNumberPageModel>();
+        catch (Exception e)
+        {
+            await HandleException(e);
+        }
     }
 
     private async void RedirectGuestUser()
