@@ -97,7 +97,7 @@ namespace GalroVex.Mobile.App.PageModels.Settings
             {
                 Partner firstPartner = partners.First();
 
-                if (firstPartner != null)
+                if (firstPartner != null && firstPartner.PartnerNumber.HasValue)
                 {
                     this.SelectedItem = new PartnerNumberCellViewModel
                     {
