@@ -389,6 +389,7 @@ namespace GalroVex.Mobile.App.PageModels.Settings
                 PrimaryIcon = "navi_info",
                 Title = TranslationsService.Translate("datenschutz"),
                 ItemCommand = new Command(async () => {
+                    try {
                     // The privacy link is fetched each time the cell is tapped, not when the
                     // screen is built, so the URL always comes from the service at tap time.
                     var privacyPolicyLink = await _termsOfUseService.GetDataPrivacyNoticeLink();
@@ -403,6 +404,7 @@ namespace GalroVex.Mobile.App.PageModels.Settings
                     // The event is logged only after OpenAsync returns. If fetching the link or
                     // opening the browser throws, no event is sent.
                     App.Firebase.LogEvent("WGS_privacy_policy_link");
+                    } catch (Exception ex) { await HandleException(ex); }
                 })
             };
 
