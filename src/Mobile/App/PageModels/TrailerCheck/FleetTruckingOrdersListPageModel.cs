@@ -131,6 +131,8 @@ namespace GalroVex.Mobile.App.PageModels.TrailerCheck
                 await HandleException(exception, showPopup: true);
             }
 
+            TodayDate = DateTime.Today;
+
             // clean up lists
             YesterdayList.Clear();
             // Clearing ItemsList also empties the visible tab; it is refilled from the selected
@@ -160,7 +162,7 @@ namespace GalroVex.Mobile.App.PageModels.TrailerCheck
                 }
 
                 // we are generating the new list with elements
-                var today = DateTime.Today;
+                var today = TodayDate;
                 foreach (var fullLoadOverview in ResultInitial)
                 {
                     //we take only items of yesterday, today and tomorrow
@@ -185,9 +187,8 @@ namespace GalroVex.Mobile.App.PageModels.TrailerCheck
                         // required HasValue.
                         if (fullLoadOverview.ProgramDate != null)
                         {
-                            // Days are taken from TodayDate, set once at construction, while the
-                            // filter above uses DateTime.Today; across midnight an order can pass
-                            // the filter yet match no tab.
+                            // Days are taken from TodayDate, set at the start of each refresh,
+                            // the same date the filter above uses.
                             if (fullLoadOverview.ProgramDate.Value.Date.Equals(TodayDate.AddDays(-1).Date))
                             {
                                 YesterdayList.Add(viewModel);
