@@ -76,7 +76,7 @@ public class ConfirmTrailerPickupPopUpPageModel : PopupBasePageModel
             var currentDate = Helpers.TransportDetail.GetMilestoneZoneDateTime(
                 _milestoneDetail.Zeitzone);
             var currentDateString = currentDate.ToString(
-                "yyyy-MM-ddTHH:mm:ss");
+                "yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
             await _seltarelService.PostMilestoneAction(
                 _leistungId,
                 _milestoneDetail.MilestoneId,
