@@ -121,7 +121,7 @@ namespace GalroVex.Mobile.App.PageModels.TransportDetail
             // status maps to FreightDocumentsDetailsStatus.Undefined in the switch below.
             var initDataArray = initData as object[] ?? new object[]
             {
-                new FreightDocumentStatusResponse() { FrachtdokumentStatus = "UNDEFINED" }, string.Empty
+                new FreightDocumentStatusResponse() { FrachtdokumentStatus = "UNDEFINED" }, string.Empty, null
             };
 
             _freightDocumentStatusResponse = initDataArray[0] as FreightDocumentStatusResponse;
@@ -347,7 +347,7 @@ namespace GalroVex.Mobile.App.PageModels.TransportDetail
                 return;
             }
 
-            photoViewModel.Path = await _scanFlowService.ScanDocument(photoViewModel.Path);
+            photoViewModel.Path = await _scanFlowService.ScanDocument(photoViewModel.Path) ?? photoViewModel.Path;
             // Assigning a new collection raises PropertyChanged for Items, so the list rebinds and
             // shows the new path of the cropped photo. The list does not rebind on its own,
             // because changing Path does not change the collection.
