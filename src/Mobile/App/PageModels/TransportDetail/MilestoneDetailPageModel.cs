@@ -901,7 +901,7 @@ namespace GalroVex.Mobile.App.PageModels.TransportDetail
 
         /// <summary>
         /// Reloads the storyline and re-enters Init with the refreshed item of the same Id, keeping
-        /// the current view index as the tab. FirstOrDefault returns null if the item is no longer
+        /// the tab of the current view index. FirstOrDefault returns null if the item is no longer
         /// in the storyline, and the assignment on the next line then throws.
         /// </summary>
         private async Task InitMilestoneDetail()
@@ -911,7 +911,7 @@ namespace GalroVex.Mobile.App.PageModels.TransportDetail
             milestoneDetail.TransportDetailViewModel = TransportDetailViewModel;
             // Init is async void, so this call returns before Init's awaited work finishes.
             // Callers cannot wait for the page data to be repopulated.
-            Init(new object[] { milestoneDetail, SelectedViewModelIndex });
+            Init(new object[] { milestoneDetail, SelectedViewModelIndex == 3 ? 2 : SelectedViewModelIndex });
         }
 
         /// <summary>
