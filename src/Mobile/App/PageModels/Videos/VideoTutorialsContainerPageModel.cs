@@ -125,11 +125,11 @@ public class VideoTutorialsContainerPageModel : BasePageModel
 
     private void GetVideos()
     {
-        Videos = new List<YouTubeVideo>();
+        var videos = new List<YouTubeVideo>();
 
         foreach (var videoTutorial in App.VideoTutorialsList)
         {
-            Videos.Add(new YouTubeVideo
+            videos.Add(new YouTubeVideo
             {
                 VideoId = videoTutorial.VideoId,
                 VideoWebKey = videoTutorial.VideoWebKey,
@@ -145,5 +145,7 @@ public class VideoTutorialsContainerPageModel : BasePageModel
                 }) : null
             });
         }
+
+        Videos = videos;
     }
 }
