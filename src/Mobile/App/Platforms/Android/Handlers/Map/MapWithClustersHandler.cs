@@ -89,9 +89,13 @@ namespace GalroVex.Mobile.App.Platforms.Android.Handlers.Map
             }));
 
             // The registration runs before the map is ready, so a message that arrives earlier
-            // finds _clusterManager null.
+            // finds _clusterManager null and is ignored.
             WeakReferenceMessenger.Default.Register<TapOnPinItem>(this, (r, m) =>
             {
+                if (_clusterManager == null)
+                {
+                    return;
+                }
                 var title = m.Value;
                 // A single pin is matched by exact title, and a cluster by a title that contains
                 // the text. When both match, the cluster is selected last and becomes
