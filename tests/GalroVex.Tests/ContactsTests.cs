@@ -35,12 +35,12 @@ namespace GalroVex.Tests
             Assert.Contains(app.Host.Reports, r => r.StartsWith("[contacts] saved Lena Hofer, phone +49 89 5550101"));
             Assert.Contains("[toast] " + app.Text("kontakt_gespeichert"), app.Output);
 
-            // The picker now offers the chosen countries under "last used".
+            // The picker now offers the chosen countries under "last used", in the order of use.
             await app.Host.Back();
             await app.Run(search.SourceCountry.ItemCommand);
             var picker = await app.WaitFor<SelectCountryPageModel>();
             Assert.True(await app.Host.WaitFor(() => picker.ListItems.Count == 12), string.Join(",", picker.ListItems.Select(i => i.Title)));
-            Assert.Equal(new[] { "Austria (AT)", "Germany (DE)" }, picker.ListItems.Skip(1).Take(2).Select(i => i.Title));
+            Assert.Equal(new[] { "Germany (DE)", "Austria (AT)" }, picker.ListItems.Skip(1).Take(2).Select(i => i.Title));
         }
 
         [Fact]

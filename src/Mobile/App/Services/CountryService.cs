@@ -146,14 +146,14 @@ public class CountryService : ICountryService
     }
 
     /// <summary>
-    /// Stored entries are replaced by the current full country objects, in the order of the full
-    /// list rather than the order of use. Entries whose LKW code is no longer in the full list are
-    /// dropped.
+    /// Stored entries are replaced by the current full country objects, keeping the stored order
+    /// of use. Entries whose LKW code is no longer in the full list are dropped.
     /// </summary>
     public async Task<Queue<Country>> GetLastUsedCountries()
     {
         var result = await _settingsRepository.GetLastUsedCountries() ?? new Queue<Country>();
-        return new Queue<Country>((await GetAllCountries()).AsEnumerable().Where(x => result.Any(y => y.CountryLkwCode == x.CountryLkwCode)));
+        var allCountries = await GetAllCountries();
+        return new Queue<Country>(result.Select(y => allCountries.FirstOrDefault(x => x.CountryLkwCode == y.CountryLkwCode)).Where(x => x != null));
     }
 
     /// <summary>
