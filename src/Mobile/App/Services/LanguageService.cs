@@ -71,11 +71,11 @@ public class LanguageService : ILanguageService
 	public string GetDeviceLanguage()
 	{
 		var deviceLngCode = CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
-		// The code is returned in the device's own casing, usually lower case such as "de", while
-		// the fallback is "EN".
+		// The device code is usually lower case such as "de"; it is returned in upper case, like
+		// the fallback "EN".
 		if (_supportedLanguages.ContainsKey(deviceLngCode) || _supportedLanguages.ContainsKey(deviceLngCode.ToUpper()))
 		{
-			return deviceLngCode;
+			return deviceLngCode.ToUpper();
 		}
 
 		return "EN";
