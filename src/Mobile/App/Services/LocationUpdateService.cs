@@ -6,6 +6,7 @@ using GalroVex.Mobile.App.Interfaces.RemoteServices;
 using GalroVex.Mobile.App.Interfaces.Services;
 using GalroVex.Shared.Models.Gps;
 using Microsoft.Extensions.DependencyInjection;
+using System.Globalization;
 
 namespace GalroVex.Mobile.App.Services;
 
@@ -48,9 +49,9 @@ public class LocationUpdateService : ILocationUpdateService
                 Truck = await _settingsRepository.GetTelematicsPlateNumber(),
                 DeviceID = ExtensionMethods.DeviceId(),
                 Time = new DateTimeOffset(DateTime.Now).ToString("yyyy-MM-ddTHH:mm:ss.fffzzz"),
-                Latitude = latitude.ToString(),
-                Longitude = longitude.ToString(),
-                Speed = speed < 0 ? "0" : speed.ToString(),
+                Latitude = latitude.ToString(CultureInfo.InvariantCulture),
+                Longitude = longitude.ToString(CultureInfo.InvariantCulture),
+                Speed = speed < 0 ? "0" : speed.ToString(CultureInfo.InvariantCulture),
                 LicencePlateList = await PrepareLicencePlateList(),
                 ServiceIdList = await PrepareServiceIdList(),
             }
