@@ -120,10 +120,9 @@ namespace GalroVex.Mobile.App.ViewModels.Cells
 
                 title = value;
 
-                // Keeps Description in step with the title. Text colour does not change here, so
-                // clearing or setting a title leaves TextColor as it was until ValidationFailed
-                // changes.
+                // Keeps Description and TextColor in step with the title.
                 OnTitleChanged();
+                OnValidationFailedChanged();
 
                 OnPropertyChanged();
             }
@@ -261,8 +260,7 @@ namespace GalroVex.Mobile.App.ViewModels.Cells
         }
 
         /// <summary>
-        /// Empties the date and drops the error state. Resetting validation last also recomputes
-        /// TextColor against the now blank title, but only if validation had failed before.
+        /// Empties the date and drops the error state.
         /// </summary>
         public void Clear()
         {
