@@ -15,8 +15,8 @@ namespace GalroVex.Mobile.App.Views.Cells
                 HorizontalOptions = LayoutOptions.Center,
                 Aspect = Aspect.AspectFit
             }.Bind(Image.SourceProperty, "SecondaryIcon")
-                .Bind(Image.HeightProperty, "SecondaryIconSize")
-                .Bind(Image.WidthProperty, "SecondaryIconSize");
+                .Bind(Image.HeightRequestProperty, "SecondaryIconSize")
+                .Bind(Image.WidthRequestProperty, "SecondaryIconSize");
 
             // Fixed 36 square gives the remove icon a larger tap target than the bound icon size.
             var tContentViewSecondary = new ContentView
