@@ -54,6 +54,7 @@ public class NationalityButtonArrowed : ContentView
                         .Assign(out CountryFlagImage),
                         new Label
                         {
+                            Margin = new(44, 0, 0, 0),
                             VerticalOptions = LayoutOptions.Center,
                             InputTransparent = true
                         }.Rows(0)
