@@ -26,7 +26,7 @@ namespace GalroVex.Mobile.App.Views.LoadDetails.TransportDetail.DateTimePicker.C
                     datePickerArrow.IsVisibleLeftArrow = true;
                     datePickerArrow.IsVisibleRightArrow = false;
                 }
-                else if(DatePickerCalendar.Month == ActualMonth - 1)
+                else if(DatePickerCalendar.Month == DateTime.Now.AddMonths(-1).Month)
                 {
                     datePickerArrow.IsVisibleLeftArrow = false;
                     datePickerArrow.IsVisibleRightArrow = true;
