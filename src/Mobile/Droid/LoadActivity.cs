@@ -67,11 +67,10 @@ namespace GalroVex.Mobile.Droid
 
         private void GetGuestLoginHash()
         {
-            if (Intent != null && Intent.DataString != null)
+            if (Intent != null && Intent.DataString != null && Intent.Data.GetQueryParameter("hash") != null)
             {
                 var fullUrl = Intent.DataString;
-                // Hash is null when the link has no hash query parameter; hash.Length below then
-                // throws.
+                // Links without a hash query parameter are handled as a normal launch below.
                 var hash = Intent.Data.GetQueryParameter("hash");
                 App.App.IsGuestLoginSession = true;
                 App.App.Hash = hash;
