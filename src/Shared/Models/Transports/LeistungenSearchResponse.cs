@@ -164,7 +164,7 @@ namespace GalroVex.Shared.Models.Transports
             {
                 // Lower-cased for matching; truck and trailer plates are joined without a space,
                 // and the text ends with ")".
-                return $"{this.PositionsNummer} {this.Zugmaschine?.TruckerKuerzel} {this.Zugmaschine.Fahrer?.Vorname} {this.Zugmaschine.Fahrer?.Nachname} {this.Zugmaschine?.ZugmaschinenKennzeichen + this.Trailer?.TrailerKennzeichen} {this.FromAddressFormatted} {this.ToAddressFormatted})".ToLower();
+                return $"{this.PositionsNummer} {this.Zugmaschine?.TruckerKuerzel} {this.Zugmaschine?.Fahrer?.Vorname} {this.Zugmaschine?.Fahrer?.Nachname} {this.Zugmaschine?.ZugmaschinenKennzeichen + this.Trailer?.TrailerKennzeichen} {this.FromAddressFormatted} {this.ToAddressFormatted})".ToLower();
             }
         }
 
