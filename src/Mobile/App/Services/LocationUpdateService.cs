@@ -48,7 +48,7 @@ public class LocationUpdateService : ILocationUpdateService
                 PartnerNumber = await GetPartnerNumber(),
                 Truck = await _settingsRepository.GetTelematicsPlateNumber(),
                 DeviceID = ExtensionMethods.DeviceId(),
-                Time = new DateTimeOffset(DateTime.Now).ToString("yyyy-MM-ddTHH:mm:ss.fffzzz"),
+                Time = new DateTimeOffset(DateTime.Now).ToString("yyyy-MM-ddTHH:mm:ss.fffzzz", CultureInfo.InvariantCulture),
                 Latitude = latitude.ToString(CultureInfo.InvariantCulture),
                 Longitude = longitude.ToString(CultureInfo.InvariantCulture),
                 Speed = speed < 0 ? "0" : speed.ToString(CultureInfo.InvariantCulture),

@@ -201,8 +201,8 @@ public class TransportsOverviewService : ITransportsOverviewService
         string authToken = await _settingsRepository.GetAuthToken();
         LeistungenSearchRequest request = new()
         {
-            VonDatum = _fromDate.ToString("yyyy-MM-dd"),
-            BisDatum = _toDate.ToString("yyyy-MM-dd"),
+            VonDatum = _fromDate.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture),
+            BisDatum = _toDate.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture),
             AuthToken = authToken,
             Language = await _settingsRepository.GetLanguageCode()
         };

@@ -464,8 +464,8 @@ public class GpmDocumentsAdd2PageModel : BasePageModel
                 {
                     Type = _documentType.ToString(),
                     DocumentNbr = DocumentNumber.Trim(),
-                    IssuedOnDate = _issuedOnDate.Value.ToString("yyyy-MM-dd"),
-                    ExpiryDate = _validUntilDate.Value.ToString("yyyy-MM-dd")
+                    IssuedOnDate = _issuedOnDate.Value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture),
+                    ExpiryDate = _validUntilDate.Value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture)
                 }
             };
 

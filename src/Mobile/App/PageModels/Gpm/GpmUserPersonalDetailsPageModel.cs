@@ -391,7 +391,7 @@ namespace GalroVex.Mobile.App.PageModels.Gpm
             // picked date is stored in ISO yyyy-MM-dd format.
             if (Birthdate.HasValue)
             {
-                person.BirthDate = Birthdate.Value.ToString("yyyy-MM-dd");
+                person.BirthDate = Birthdate.Value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
             }
 
             // A valid non-empty new e-mail goes through the password popup. When that popup

@@ -593,7 +593,7 @@ namespace GalroVex.Mobile.App.PageModels.TransportDetail
                 var selectedDateTime = (DateTime)reverseInitArgs[0];
                 // Formatted with no offset or zone and with seconds kept. A pick of 14:05 yields
                 // the day followed by "T14:05:00", in the zone the picker was given.
-                var actionTimestamp = selectedDateTime.ToString("yyyy-MM-ddTHH:mm:ss");
+                var actionTimestamp = selectedDateTime.ToString("yyyy-MM-ddTHH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                 TransportDetailViewModel = (TransportDetailViewModel)reverseInitArgs[1];
 
                 if (_transportDetailEndpoint == TransportDetailEndpoint.SubmitMilestoneAction)
