@@ -168,8 +168,8 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
 
     /// <summary>
     /// What Droid/LoadActivity does with a link Android hands it (its verified filters), or with a
-    /// plain launch (null): sets the app's guest-link state and tells the running app. Links outside
-    /// the filters open in the browser.
+    /// plain launch (null, or a link without a hash): sets the app's guest-link state and tells the
+    /// running app. Links outside the filters open in the browser.
     /// </summary>
     public void OpenLink(string url)
     {
@@ -180,9 +180,9 @@ public sealed class AndroidHost : IPlatformApplication, IDisposable
             return;
         }
         var hash = uri == null ? null : System.Web.HttpUtility.ParseQueryString(uri.Query)["hash"];
-        App.IsGuestLoginSession = uri != null;
+        App.IsGuestLoginSession = hash != null;
         App.Hash = hash;
-        if (uri == null) return;
+        if (hash == null) return;
         App.HashLinkLandingPageUrl = url[..^hash.Length];
         App.HashLinkType = uri.AbsolutePath == "/guest/loads" ? DeepLinkType.Transport : DeepLinkType.RegistrationEmail;
         WeakReferenceMessenger.Default.Send(new GuestLoginMessageItem("GuestLogin"));
