@@ -105,11 +105,8 @@ namespace GalroVex.Shared.Models.Transports
         [Newtonsoft.Json.JsonIgnore]
         public string NoDriverAddedLabelText { get; set; }
 
-        /// <summary>
-        /// Throws when Zugmaschine is null, since it is dereferenced without a check.
-        /// </summary>
         [Newtonsoft.Json.JsonIgnore]
-        public bool HasDriver => Zugmaschine.Fahrer != null;
+        public bool HasDriver => Zugmaschine?.Fahrer != null;
 
         [Newtonsoft.Json.JsonIgnore]
         public string TransportsSavedFor30DaysLabelText { get; set; }
@@ -209,16 +206,16 @@ namespace GalroVex.Shared.Models.Transports
         }
 
         /// <summary>
-        /// Shows the driver when either name is set; Zugmaschine must be non-null.
+        /// Shows the driver when either name is set.
         /// </summary>
         [Newtonsoft.Json.JsonIgnore]
-        public bool IsVisibleDriver => !string.IsNullOrEmpty(Zugmaschine.Fahrer?.Vorname) || !string.IsNullOrEmpty(Zugmaschine.Fahrer?.Nachname);
+        public bool IsVisibleDriver => !string.IsNullOrEmpty(Zugmaschine?.Fahrer?.Vorname) || !string.IsNullOrEmpty(Zugmaschine?.Fahrer?.Nachname);
 
         [Newtonsoft.Json.JsonIgnore]
-        public string DriverFirstName => Zugmaschine.Fahrer?.Vorname;
+        public string DriverFirstName => Zugmaschine?.Fahrer?.Vorname;
 
         [Newtonsoft.Json.JsonIgnore]
-        public string DriverLastName => Zugmaschine.Fahrer?.Nachname;
+        public string DriverLastName => Zugmaschine?.Fahrer?.Nachname;
 
         [Newtonsoft.Json.JsonIgnore]
         public string TransportDataMayVaryLabelText { get; set; }
