@@ -68,7 +68,7 @@ public class GpmChangePasswordPageModel : BasePageModel
       get => _content;
       set
       {
-        if (Equals((object) _content, (object) value))
+        if (Equals(_content, value))
           return;
         _content = value;
         RaisePropertyChanged(nameof (Content));
@@ -140,7 +140,7 @@ public class GpmChangePasswordPageModel : BasePageModel
       get => _passwordPlaceholderColor;
       set
       {
-        if (Equals((object) _passwordPlaceholderColor, (object) value))
+        if (Equals(_passwordPlaceholderColor, value))
           return;
         _passwordPlaceholderColor = value;
         RaisePropertyChanged(nameof (PasswordPlaceholderColor));
@@ -167,7 +167,7 @@ public class GpmChangePasswordPageModel : BasePageModel
       get => _passwordColor;
       set
       {
-        if (Equals((object) _passwordColor, (object) value))
+        if (Equals(_passwordColor, value))
           return;
         _passwordColor = value;
         RaisePropertyChanged(nameof (PasswordColor));
@@ -203,7 +203,7 @@ public class GpmChangePasswordPageModel : BasePageModel
       get => _newPasswordPlaceholderColor;
       set
       {
-        if (Equals((object) _newPasswordPlaceholderColor, (object) value))
+        if (Equals(_newPasswordPlaceholderColor, value))
           return;
         _newPasswordPlaceholderColor = value;
         RaisePropertyChanged(nameof (NewPasswordPlaceholderColor));
@@ -233,7 +233,7 @@ public class GpmChangePasswordPageModel : BasePageModel
       get => _newPasswordColor;
       set
       {
-        if (Equals((object) _newPasswordColor, (object) value))
+        if (Equals(_newPasswordColor, value))
           return;
         _newPasswordColor = value;
         RaisePropertyChanged(nameof (NewPasswordColor));
@@ -269,7 +269,7 @@ public class GpmChangePasswordPageModel : BasePageModel
       get => _repeatPasswordPlaceholderColor;
       set
       {
-        if (Equals((object) _repeatPasswordPlaceholderColor, (object) value))
+        if (Equals(_repeatPasswordPlaceholderColor, value))
           return;
         _repeatPasswordPlaceholderColor = value;
         RaisePropertyChanged(nameof (RepeatPasswordPlaceholderColor));
@@ -294,7 +294,7 @@ public class GpmChangePasswordPageModel : BasePageModel
       get => _repeatPasswordColor;
       set
       {
-        if (Equals((object) _repeatPasswordColor, (object) value))
+        if (Equals(_repeatPasswordColor, value))
           return;
         _repeatPasswordColor = value;
         RaisePropertyChanged(nameof (RepeatPasswordColor));
@@ -408,7 +408,7 @@ public class GpmChangePasswordPageModel : BasePageModel
       get
       {
         // Both cases are required: "abcdefgh" fails, "abcDefgh" passes.
-        return this.NewPassword.Any<char>(new Func<char, bool>(char.IsLower)) && this.NewPassword.Any<char>(new Func<char, bool>(char.IsUpper));
+        return this.NewPassword.Any(char.IsLower) && this.NewPassword.Any(char.IsUpper);
       }
     }
 
@@ -416,7 +416,7 @@ public class GpmChangePasswordPageModel : BasePageModel
     /// char.IsNumber also accepts non-ASCII numeric characters, so more than 0-9 satisfies this
     /// rule.
     /// </summary>
-    public bool IsSecurityRule3 => this.NewPassword.Any<char>(new Func<char, bool>(char.IsNumber));
+    public bool IsSecurityRule3 => this.NewPassword.Any(char.IsNumber);
 
     public bool IsFirstLoad
     {
