@@ -7,7 +7,7 @@ using Xunit;
 
 namespace GalroVex.Tests
 {
-    /// <summary>J30 contact persons for a route, J31 my saved routes.</summary>
+    /// <summary>Contact persons for a route, my saved routes.</summary>
     public class ContactsTests
     {
         [Fact]

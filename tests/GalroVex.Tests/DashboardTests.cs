@@ -14,7 +14,7 @@ using Xunit;
 
 namespace GalroVex.Tests
 {
-    /// <summary>J12 (dashboard and side menu), the settings entries and J13 (in-app survey).</summary>
+    /// <summary>The dashboard and side menu, the settings entries and the in-app survey.</summary>
     public class DashboardTests
     {
         private static readonly string[] AllAreas = { "Transports", "Contact person", "Trailer check", "Useful POIs", "Video-Tutorials", "Training documents" };

@@ -19,7 +19,7 @@ using Xunit;
 
 namespace GalroVex.Tests
 {
-    /// <summary>J21–J25 (freight documents, load securing, damage, optional and trailer documents), J40 and J41 (upload queue, connectivity).</summary>
+    /// <summary>Freight documents, load securing, damage, optional and trailer documents, the upload queue and connectivity.</summary>
     public class DocumentsTests
     {
         [Fact]

@@ -18,7 +18,7 @@ using Xunit;
 
 namespace GalroVex.Tests
 {
-    /// <summary>J37 (help and support), J38 (videos, training documents, handbook), J39 (bonus shop), J42 (bonus activities).</summary>
+    /// <summary>Help and support, videos, training documents and handbook, the bonus shop, bonus activities.</summary>
     public class HelpTests
     {
         [Fact]
@@ -113,7 +113,7 @@ namespace GalroVex.Tests
             await DashboardTests.TapLine(app, "menu");
             Assert.DoesNotContain("Video-Tutorials", await app.Host.Show());
 
-            // The language the user chose (J02) is the stored language code.
+            // The language the user chose is the stored language code.
             await app.Host.Invoke(() => app.Host.Services.GetService<ISettingsRepository>().SetLanguageCode("DE")).Unwrap();
             await DashboardTests.TapLine(app, "item: Training documents\n");
             var training = await app.WaitFor<TrainingDocumentsContainerPageModel>();

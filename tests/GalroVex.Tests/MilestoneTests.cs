@@ -12,7 +12,7 @@ using Xunit;
 
 namespace GalroVex.Tests
 {
-    /// <summary>J17–J20: a transport's stop in detail, confirming its events, the ETA, the order conditions.</summary>
+    /// <summary>A transport's stop in detail, confirming its events, the ETA, the order conditions.</summary>
     public class MilestoneTests
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(15);

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace GalroVex.Tests
 {
-    /// <summary>J32 points of interest near me: map, list, details, directions, filter.</summary>
+    /// <summary>Points of interest near me: map, list, details, directions, filter.</summary>
     public class PoisTests
     {
         private static readonly Microsoft.Maui.Devices.Sensors.Location Munich = new(48.2, 11.6);

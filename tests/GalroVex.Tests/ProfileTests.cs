@@ -11,7 +11,7 @@ using Xunit;
 
 namespace GalroVex.Tests
 {
-    /// <summary>J33–J36: personal details, e-mail, password and ID documents, reached from Settings.</summary>
+    /// <summary>Personal details, e-mail, password and ID documents, reached from Settings.</summary>
     public class ProfileTests
     {
         private const string AnnaPerson = "5b1e6f0a-2c4d-4e8f-9a10-3b7c1d2e4f01";

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace GalroVex.Tests
 {
-    /// <summary>J14 transports overview and filter, J15 transport detail and notice, J16 contact person, their error paths.</summary>
+    /// <summary>The transports overview and filter, a transport's detail and notice, its contact person, their error paths.</summary>
     public class TransportsTests
     {
         [Fact]
