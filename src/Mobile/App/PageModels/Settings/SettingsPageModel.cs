@@ -389,22 +389,27 @@ namespace GalroVex.Mobile.App.PageModels.Settings
                 PrimaryIcon = "navi_info",
                 Title = TranslationsService.Translate("datenschutz"),
                 ItemCommand = new Command(async () => {
-                    try {
-                    // The privacy link is fetched each time the cell is tapped, not when the
-                    // screen is built, so the URL always comes from the service at tap time.
-                    var privacyPolicyLink = await _termsOfUseService.GetDataPrivacyNoticeLink();
-                    // SystemPreferred opens an in-app browser tab where the platform offers one.
-                    // The toolbar colour is given as RGB 0, 82, 158, which is hex 00529E.
-                    await Browser.OpenAsync(privacyPolicyLink, new BrowserLaunchOptions
+                    try
                     {
-                        LaunchMode = BrowserLaunchMode.SystemPreferred,
-                        TitleMode = BrowserTitleMode.Show,
-                        PreferredToolbarColor = Color.FromRgb(0, 82, 158)
-                    });
-                    // The event is logged only after OpenAsync returns. If fetching the link or
-                    // opening the browser throws, no event is sent.
-                    App.Firebase.LogEvent("WGS_privacy_policy_link");
-                    } catch (Exception ex) { await HandleException(ex); }
+                        // The privacy link is fetched each time the cell is tapped, not when the
+                        // screen is built, so the URL always comes from the service at tap time.
+                        var privacyPolicyLink = await _termsOfUseService.GetDataPrivacyNoticeLink();
+                        // SystemPreferred opens an in-app browser tab where the platform offers one.
+                        // The toolbar colour is given as RGB 0, 82, 158, which is hex 00529E.
+                        await Browser.OpenAsync(privacyPolicyLink, new BrowserLaunchOptions
+                        {
+                            LaunchMode = BrowserLaunchMode.SystemPreferred,
+                            TitleMode = BrowserTitleMode.Show,
+                            PreferredToolbarColor = Color.FromRgb(0, 82, 158)
+                        });
+                        // The event is logged only after OpenAsync returns. If fetching the link or
+                        // opening the browser throws, no event is sent.
+                        App.Firebase.LogEvent("WGS_privacy_policy_link");
+                    }
+                    catch (Exception ex)
+                    {
+                        await HandleException(ex);
+                    }
                 })
             };
 
