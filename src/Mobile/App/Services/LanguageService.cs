@@ -70,12 +70,12 @@ public class LanguageService : ILanguageService
 
 	public string GetDeviceLanguage()
 	{
-		var deviceLngCode = CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
 		// The device code is usually lower case such as "de"; it is returned in upper case, like
-		// the fallback "EN".
-		if (_supportedLanguages.ContainsKey(deviceLngCode) || _supportedLanguages.ContainsKey(deviceLngCode.ToUpper()))
+		// the keys and the fallback "EN".
+		var deviceLngCode = CultureInfo.CurrentCulture.TwoLetterISOLanguageName.ToUpper();
+		if (_supportedLanguages.ContainsKey(deviceLngCode))
 		{
-			return deviceLngCode.ToUpper();
+			return deviceLngCode;
 		}
 
 		return "EN";
