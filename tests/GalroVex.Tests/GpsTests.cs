@@ -79,6 +79,7 @@ namespace GalroVex.Tests
             await app.Run(overview.ShowGpsTrackingPageCommand);
             var gps = await app.WaitFor<GpsTrackingPageModel>();
             Assert.True(await app.Host.WaitFor(() => !gps.GpsSwitchState && gps.WantToShareMyGpsDataWithLkwZalviviaLabelText != null));
+            Assert.Contains(app.Text("warum_meine_gpsdaten_lkwnbspwalter_teilen"), await app.Host.Show());
             await app.Run(gps.GpsSwitchIconTappedCommand);
             await app.Run((await app.WaitFor<FleetEnableGpsPopUpPageModel>()).OkCommand);
             Assert.Contains("[settings] location settings opened", app.Host.Reports);

@@ -161,6 +161,7 @@ namespace GalroVex.Mobile.App.PageModels.Transports
             GpsSwitchState = await GalroVex.Mobile.App.Helpers.Fleet.IsAvailableGpsSwitchState();
 
             WantToShareMyGpsDataWithLkwZalviviaLabelText = TranslationsService.Translate("ich_moechte_gpsdaten_lkwnbspwalter_teilen");
+            WhyShouldIShareMyGpsDataWithLkwZalviviaLabelText = TranslationsService.Translate("warum_meine_gpsdaten_lkwnbspwalter_teilen");
             BetterDowntimeTrackingLabelText = TranslationsService.Translate("besseres_standzeitentracking");
             FewerQueriesLabelText = TranslationsService.Translate("weniger_rueckfragen_automatische_ankunfts_abfahrtzeiterfassu");
             BetterPlanningOfRepeatOrdersLabelText = TranslationsService.Translate("bessere_planbarkeit_der_folgeauftraege");
