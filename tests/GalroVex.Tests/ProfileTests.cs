@@ -4,6 +4,7 @@ using GalroVex.Mobile.App.PageModels.BonusProgram;
 using GalroVex.Mobile.App.PageModels.DocumentUpload;
 using GalroVex.Mobile.App.PageModels.Gpm;
 using GalroVex.Mobile.App.PageModels.Loads;
+using GalroVex.Mobile.App.PageModels.Login;
 using GalroVex.Mobile.App.PageModels.Settings;
 using GalroVex.Mobile.App.ViewModels.Cells;
 using SkiaSharp;
@@ -120,6 +121,32 @@ namespace GalroVex.Tests
             Assert.StartsWith(details.TranslationsService.Translate("eingegebene_email_adresse_benutzername_verwendet"), details.TopNotificationDescription);
             Assert.Empty(app.Store.PendingEmails);
             Assert.Empty(app.Store.Outbox);
+        }
+
+        [Fact]
+        public async Task ChangeEmail_DetailsRefusedOrMaintenance_ShowsNoSuccess()
+        {
+            await using var app = await AppSession.Start();
+            var details = await OpenFromSettings<GpmUserPersonalDetailsPageModel>(app, "persoenliche_daten");
+            // Another device saved the details meanwhile: the new address is taken, the new name refused.
+            lock (app.Store) app.Store.GpmPersons[AnnaPerson].Version = "2";
+            await app.Set(() => (details.FirstName, details.NewEmail) = ("Anne", "anna.new@driver.example"));
+            await app.Run(details.SendButtonCommand);
+            var popup = await app.WaitFor<GpmCheckPasswordPopUpPageModel>();
+            await app.Set(() => popup.Password = AppSession.DriverPassword);
+            await app.Run(popup.OkCommand);
+            Assert.Same(details, await app.WaitFor<GpmUserPersonalDetailsPageModel>());
+            Assert.False(details.TopNotification);
+            Assert.Equal("anna.new@driver.example", details.NewEmail);
+            Assert.Equal("Anna", app.Store.GpmPersons[AnnaPerson].FirstName);
+
+            // Saved again during maintenance: the maintenance page shows.
+            lock (app.Store) (app.Store.Maintenance.Start, app.Store.Maintenance.End) = (DateTime.Now.AddMinutes(-1), DateTime.Now.AddHours(1));
+            await app.Run(details.SendButtonCommand);
+            popup = await app.WaitFor<GpmCheckPasswordPopUpPageModel>();
+            await app.Set(() => popup.Password = AppSession.DriverPassword);
+            await app.Run(popup.OkCommand);
+            await app.WaitFor<MaintanancePageModel>();
         }
 
         [Fact]

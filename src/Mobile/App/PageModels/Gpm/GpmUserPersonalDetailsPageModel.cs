@@ -418,8 +418,8 @@ namespace GalroVex.Mobile.App.PageModels.Gpm
 
         /// <summary>
         /// Sends the person only if one of title, names, birth date or nationality differs from the
-        /// original copy. With notify false, used after an e-mail change, the success toast, the
-        /// pending-mail refresh and error dialogs are all skipped.
+        /// original copy. With notify false, used after an e-mail change, the success toast and the
+        /// pending-mail refresh are skipped, and a failure goes to the caller.
         /// </summary>
         private async Task SendUserPersonalDetils(bool notify = true)
         {
@@ -495,6 +495,10 @@ namespace GalroVex.Mobile.App.PageModels.Gpm
                 if (notify)
                 {
                     await HandleException(e, true);
+                }
+                else
+                {
+                    throw;
                 }
             }
             finally
@@ -600,10 +604,9 @@ namespace GalroVex.Mobile.App.PageModels.Gpm
         });
 
         /// <summary>
-        /// Returns true for any API error whose body parses into an ErrorResponse, so the caller
-        /// then skips its generic error dialog. The specific notification is shown only for the
-        /// address-not-available or wrong-password statuses. Other parsed errors are silently
-        /// swallowed.
+        /// Returns true, after showing its notification, only for an API error whose body parses
+        /// into an ErrorResponse with the address-not-available or wrong-password status, so the
+        /// caller then skips its generic error handling. Other errors go to that handling.
         /// </summary>
         private async Task<bool> IsEmailAddressNotAvailableError(Exception e)
         {
@@ -619,8 +622,8 @@ namespace GalroVex.Mobile.App.PageModels.Gpm
                         (errorResponse.ErrorMessage.Contains(ChangeEmailActiveDirectoryOperationStatus.PasswordIncorrect.ToString())))
                     {
                         ShowErrorEmailAddressNotAvailableNotification();
+                        return true;
                     }
-                    return true;
                 }
             }
             return false;
