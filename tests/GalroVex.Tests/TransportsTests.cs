@@ -4,6 +4,7 @@ using GalroVex.Mobile.App.PageModels;
 using GalroVex.Mobile.App.PageModels.Loads;
 using GalroVex.Mobile.App.PageModels.Login;
 using GalroVex.Mobile.App.PageModels.Transports;
+using GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
@@ -118,6 +119,15 @@ namespace GalroVex.Tests
             await app.WaitFor<TransportContainerPageModel>();
             await app.Host.Wait();
             Assert.IsType<TransportContainerPageModel>(app.Host.CurrentPageModel);
+
+            // A trailer check the dispatcher no longer asks for, with none done, shows no status.
+            await app.Host.Back();
+            overview = await app.WaitFor<TransportsOverviewPageModel>();
+            lock (app.Store) app.Store.Transport("L-1002").Story.TransportMeilensteine[0].TrailerCheck.Required = false;
+            await app.Run(overview.FetchTransportDetailsCommand, "L-1002");
+            detail = await app.WaitFor<TransportContainerPageModel>();
+            Assert.Equal(3, detail.TransportDetailViewModel.MilestoneDetailItems.Count);
+            Assert.Equal(TrailerCheckStatus.None, detail.TransportDetailViewModel.MilestoneDetailItems[0].TrailerCheckStatus);
         }
 
         [Fact]

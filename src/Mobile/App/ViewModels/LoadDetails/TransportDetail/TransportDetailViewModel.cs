@@ -1114,11 +1114,10 @@ namespace GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail
                                 IsVisibleNamTrailCheckDocuments = true;
                             }
                         }
-                        else
+                        else if (storyline[i].TrailerCheck.Data != null)
                         {
-                            // When a check is not required, TrailerCheck.Data is dereferenced
-                            // without a null check. A null Data therefore throws here and fails
-                            // the whole storyline load.
+                            // A check that is not required shows the result in its data; without
+                            // data it keeps the status None.
                             if (storyline[i].TrailerCheck.Data.Type == SeltarelCheckType.Ok)
                             {
                                 milestone.TrailerCheckStatus = TrailerCheckStatus.Ok;
@@ -2045,6 +2044,10 @@ namespace GalroVex.Mobile.App.ViewModels.LoadDetails.TransportDetail
                         OkText = _translationService.Translate("zum_login", false)
                     };
                     await App.BasePageModel.CoreMethods.PushPageModel<TransportDetailPopUpPageModel>(parameterPopUp, true);
+                }
+                else
+                {
+                    await App.BasePageModel.HandleException(e);
                 }
             }
             else
