@@ -473,8 +473,9 @@ namespace GalroVex.Mobile.App.PageModels.Login
                 return;
             }
 
-            // A valid token also reaches this point, so the response URL is opened in the browser
-            // after the login command is set.
+            // A valid token also reaches this point, so the response URL, if any, is opened in the
+            // browser after the login command is set.
+            if (string.IsNullOrEmpty(resp.Url)) return;
             var options = new BrowserLaunchOptions
             {
                 LaunchMode = BrowserLaunchMode.SystemPreferred,
