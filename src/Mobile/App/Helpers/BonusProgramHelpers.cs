@@ -513,8 +513,8 @@ public static class BonusProgramHelpers
     {
         if (Connectivity.NetworkAccess != NetworkAccess.Internet) return;
 
-        // The stored activities are deleted before the loop reads the count, so the loop works
-        // only on entries stored after this point.
+        // Activities started 48 hours ago or earlier are dropped before the loop reads the count;
+        // newer ones, failed ones included, are sent again.
         await _settingsRepository.DeleteTruckerBonusActivities();
         
         IsCreating = true;
