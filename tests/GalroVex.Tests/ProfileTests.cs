@@ -33,6 +33,15 @@ namespace GalroVex.Tests
 
         private static UserRec Anna(AppSession app) => app.Store.Users.Single(u => u.Email == AppSession.Driver);
 
+        /// <summary>Save tapped with a new e-mail address typed: the password popup asks, and that password is confirmed.</summary>
+        private static async Task SaveWithPassword(AppSession app, GpmUserPersonalDetailsPageModel details, string password = AppSession.DriverPassword)
+        {
+            await app.Run(details.SendButtonCommand);
+            var popup = await app.WaitFor<GpmCheckPasswordPopUpPageModel>();
+            await app.Set(() => popup.Password = password);
+            await app.Run(popup.OkCommand);
+        }
+
 
         [Fact]
         public async Task PersonalDetails_BirthDateAndNationalitySaved_SuccessBannerAndProfileBonus()
@@ -84,10 +93,7 @@ namespace GalroVex.Tests
             await using var app = await AppSession.Start();
             var details = await OpenFromSettings<GpmUserPersonalDetailsPageModel>(app, "persoenliche_daten");
             await app.Set(() => details.NewEmail = "anna.new@driver.example");
-            await app.Run(details.SendButtonCommand);
-            var popup = await app.WaitFor<GpmCheckPasswordPopUpPageModel>();
-            await app.Set(() => popup.Password = AppSession.DriverPassword);
-            await app.Run(popup.OkCommand);
+            await SaveWithPassword(app, details);
 
             Assert.Same(details, await app.WaitFor<GpmUserPersonalDetailsPageModel>());
             Assert.True(await app.Host.WaitFor(() => details.IsResendConfirmMailButtonVisible));
@@ -110,10 +116,7 @@ namespace GalroVex.Tests
             await using var app = await AppSession.Start();
             var details = await OpenFromSettings<GpmUserPersonalDetailsPageModel>(app, "persoenliche_daten");
             await app.Set(() => details.NewEmail = email);
-            await app.Run(details.SendButtonCommand);
-            var popup = await app.WaitFor<GpmCheckPasswordPopUpPageModel>();
-            await app.Set(() => popup.Password = password);
-            await app.Run(popup.OkCommand);
+            await SaveWithPassword(app, details, password);
 
             Assert.Same(details, await app.WaitFor<GpmUserPersonalDetailsPageModel>());
             Assert.True(await app.Host.WaitFor(() => details.TopNotification));
@@ -131,10 +134,7 @@ namespace GalroVex.Tests
             // Another device saved the details meanwhile: the new address is taken, the new name refused.
             lock (app.Store) app.Store.GpmPersons[AnnaPerson].Version = "2";
             await app.Set(() => (details.FirstName, details.NewEmail) = ("Anne", "anna.new@driver.example"));
-            await app.Run(details.SendButtonCommand);
-            var popup = await app.WaitFor<GpmCheckPasswordPopUpPageModel>();
-            await app.Set(() => popup.Password = AppSession.DriverPassword);
-            await app.Run(popup.OkCommand);
+            await SaveWithPassword(app, details);
             Assert.Same(details, await app.WaitFor<GpmUserPersonalDetailsPageModel>());
             Assert.False(details.TopNotification);
             Assert.Equal("anna.new@driver.example", details.NewEmail);
@@ -142,10 +142,7 @@ namespace GalroVex.Tests
 
             // Saved again during maintenance: the maintenance page shows.
             lock (app.Store) (app.Store.Maintenance.Start, app.Store.Maintenance.End) = (DateTime.Now.AddMinutes(-1), DateTime.Now.AddHours(1));
-            await app.Run(details.SendButtonCommand);
-            popup = await app.WaitFor<GpmCheckPasswordPopUpPageModel>();
-            await app.Set(() => popup.Password = AppSession.DriverPassword);
-            await app.Run(popup.OkCommand);
+            await SaveWithPassword(app, details);
             await app.WaitFor<MaintanancePageModel>();
         }
 
